@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class EvdarelExtensionsGeneric<T> where T : MonoBehaviour
+{
+    public static List<T> GetGoRecursivelyInChildrenOrAType(GameObject obj)
+    {
+        // Capacity covers only direct children, but the search covers the whole subtree, including
+        // obj.
+        List<T> list = new List<T>(obj.transform.childCount);
+        List<GameObject> childListIncludingThis = obj.GetChildListIncludingThis();
+        foreach (GameObject gameObject in childListIncludingThis)
+        {
+            T component = gameObject.GetComponent<T>();
+            // Unity's object truth test skips objects without the component.
+            if (component)
+                list.Add(component);
+        }
+        return list;
+    }
+}

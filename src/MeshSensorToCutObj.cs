@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MeshSensorToCutObj : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+
+	/// <summary>
+	/// Unity still calls an empty Update every frame.
+	/// </summary>
+	private void Update()
+	{
+	}
+
+	private void OnTriggerEnter(Collider other)
+	{
+	}
+
+	private void OnTriggerStay(Collider other)
+	{
+	}
+
+	private void OnTriggerExit(Collider other)
+	{
+	}
+
+	public void Restart()
+	{
+	}
+
+	public Slider sliderRot;
+
+	public Slider sliderMove;
+
+	/// <summary>
+	/// The caller assigns this, and it may be null.
+	/// </summary>
+	public Action actionAfterMeshCut;
+
+	public Action actionBeforeMeshCut;
+
+	private MeshCutterEvdarel meshCutterEvdarel;
+}
