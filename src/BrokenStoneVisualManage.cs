@@ -44,4 +44,6 @@ public class BrokenStoneVisualManage : TorsaraBehaviour
 	private Vector3 initialPos;
 
 	public bool doNotRandomize;
+
+	public float brokenRockMatProgress;
 }

@@ -14,6 +14,19 @@ public class CollectionWeaponCustom : TorsaraBehaviour {
     public WeaponDataEvdarel weaponDataForCollection;
     private UpgradeManager upgradeManagerLocal;
 
+    [Header("Tool")]
+    public GameObject weaponObj;
+    public float mass;
+    public float drag;
+    public float angularDrag;
+    public float movementSpeed;
+    public float rotSpeed;
+    public float toolCollectedData;
+
+    public int Power => (int)UpgradedValueOf(weaponDataForCollection.power, UpgradeManager.UpgradeTypesEnum.Power, UpgradeManager.WeaponTypesEnum.CollectionWepaon);
+    public float RangeFloat => UpgradedValueOf(weaponDataForCollection.range, UpgradeManager.UpgradeTypesEnum.Range, UpgradeManager.WeaponTypesEnum.CollectionWepaon);
+    public float FireRate => UpgradedValueOf(weaponDataForCollection.fireRate, UpgradeManager.UpgradeTypesEnum.Firerate, UpgradeManager.WeaponTypesEnum.CollectionWepaon);
+
     public override void Awake() {
         
     }
@@ -51,10 +64,10 @@ public class CollectionWeaponCustom : TorsaraBehaviour {
 
             // The returned object is used directly, so a null from an exhausted pool would throw
             // here.
-            GameObject bulletGO = weaponPool.GetFromPool();
-            BulletBase weaponBullet = bulletGO.GetComponent<BulletBase>();
+            GameObject bulletGO = weaponPool.InstantiateFromPool();
+            PlayerToolBullet weaponBullet = bulletGO.GetComponent<PlayerToolBullet>();
             weaponBullet.transform.position = transform.position;
-            weaponBullet.StartBullet();
+            weaponBullet.AfterSpawnAssignParameters(weaponBullet.index, range, this);
         } else {
             currentShootingTime -= Time.deltaTime;
         }
@@ -97,7 +110,7 @@ public class CollectionWeaponCustom : TorsaraBehaviour {
         else {
             // A new pool is built only when none exists yet or the prefab differs. Otherwise the
             // pooled bullets are reused.
-            if (weaponPool.PoolObjectPrefab != weaponDataForCollection.ammoPrefab) {
+            if (weaponPool.poolingObj != weaponDataForCollection.bulletPrefab) {
                 makeNewPool = true;
             }
         }
@@ -112,10 +125,10 @@ public class CollectionWeaponCustom : TorsaraBehaviour {
             var temp = new GameObject();
             weaponPool = temp.AddComponent<PoolingSystemEvdarel>();
             weaponPool.gameObject.name = "CollectionAmmoPool";
-            weaponPool.PoolObjectPrefab = weaponDataForCollection.ammoPrefab;
+            weaponPool.poolingObj = weaponDataForCollection.bulletPrefab;
             // Every new pool is created with 50 bullets.
-            weaponPool.poolCount = 50;
-            weaponPool.CreatePool();
+            weaponPool.maxObjectsInPool = 50;
+            weaponPool.CreateThePool();
         }
     }
 }

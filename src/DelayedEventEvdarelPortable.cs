@@ -1,5 +1,4 @@
 using System;
-using Evdarel;
 using UnityEngine;
 
 #pragma warning disable 114,108
@@ -24,17 +23,9 @@ public class DelayedEventEvdarelPortable : MonoBehaviour
 		{
 			delay = 0.02f;
 		}
-		if (actionStart != null)
-		{
-			// Callbacks go on slot 0, the slot the transition starts below.
-			this.transitionFromToRuntime.AddCallbackOnStart(0, actionStart);
-		}
-		this.transitionFromToRuntime.AddCallbackOnFinish(0, actionFinish);
-		this.transitionFromToRuntime.maxTime = delay;
-		this.transitionFromToRuntime.StartTransition(new TransitionSlotInfo(0), false);
-		// Set after StartTransition, replacing any earlier handler. A null updateVal leaves a
-		// no-op.
-		this.transitionFromToRuntime.OnTransitionUpdatevalCallback = delegate(float f)
+		this.transitionFromToRuntime.StartDelayedEvent(actionFinish, delay, actionStart);
+		// Set after the start, replacing any earlier handler. A null updateVal leaves a no-op.
+		this.transitionFromToRuntime.actionDuringUpdateValue = delegate(float f)
 		{
 			if (updateVal != null)
 			{
@@ -52,13 +43,13 @@ public class DelayedEventEvdarelPortable : MonoBehaviour
 	{
 		base.StopAllCoroutines();
 		this.UnAssignOnFinish();
-		this.transitionFromToRuntime.StopTransition();
+		this.transitionFromToRuntime.ShutDownTransition();
 	}
 
 	private void UnAssignOnFinish()
 	{
-		this.transitionFromToRuntime.onFinish = null;
-		this.transitionFromToRuntime.OnTransitionUpdatevalCallback = delegate(float f)
+		this.transitionFromToRuntime.actionOnFinish = null;
+		this.transitionFromToRuntime.actionDuringUpdateValue = delegate(float f)
 		{
 		};
 	}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.BrireNex.Management;
 
 /// <summary>
 /// Unity stores enum fields by integer value, so inserting or reordering members changes what

@@ -20,6 +20,10 @@ public class ExecutionWeaponCustom : TorsaraBehaviour {
 
     private RaycastHit raycastHit;
 
+    public int Power => (int)UpgradedValueOf(weaponDataForExecution.power, UpgradeManager.UpgradeTypesEnum.Power, UpgradeManager.WeaponTypesEnum.ExecutionWeapon);
+    public float RangeFloat => UpgradedValueOf(weaponDataForExecution.range, UpgradeManager.UpgradeTypesEnum.Range, UpgradeManager.WeaponTypesEnum.ExecutionWeapon);
+    public float FireRate => UpgradedValueOf(weaponDataForExecution.fireRate, UpgradeManager.UpgradeTypesEnum.Firerate, UpgradeManager.WeaponTypesEnum.ExecutionWeapon);
+
     public override void Awake() {
         base.Awake();
     }

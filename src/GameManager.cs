@@ -5,6 +5,10 @@ public class GameManager : TorsaraManager
 {
 	public UpgradeManager upgradeManager;
 	public CurrencySystem currencySystem;
+	public CameraController cameraController;
+	public EnemyData enemyData;
+
+	public static GameManager Ins;
 
 	/// <summary>
 	/// These static events outlive any single manager and stay null until something subscribes, so
@@ -20,27 +24,41 @@ public class GameManager : TorsaraManager
     [HideInInspector]
     public Ramp currentActiveRamp;
 
+    public bool isGameOn => currentGameState == GameState.GameRunning;
+
     /// <summary>
     /// The parameter is named "incomeAmmount" as it stands.
     /// </summary>
     public void IncomeUpdate(Vector3 pos, float incomeAmmount)
     {
-        
+        OnIncomeUpdate?.Invoke(pos, incomeAmmount);
+        Broadcast(behaviour => behaviour.OnIncomeUpdate(pos, incomeAmmount));
     }
 
     public void StartRamp(Ramp ramp)
     {
-        
+        currentActiveRamp = ramp;
+        OnRampStart?.Invoke(ramp);
+        Broadcast(behaviour => behaviour.OnRampStart(ramp));
     }
 
     public void EndRamp(Ramp ramp)
     {
-        
+        OnRampEnd?.Invoke(ramp);
+        Broadcast(behaviour => behaviour.OnRampEnd(ramp));
+    }
+
+    /// <summary>
+    /// A hit on a treasure box bursts that many pieces from it.
+    /// </summary>
+    public void TriggerActionOnHitObject(int pieces, TreasureBoxObj treasureBox)
+    {
+        treasureBox.ChrstBreakParticle.Emit(pieces);
     }
 
     public override void Awake()
     {
-       
+        Ins = this;
     }
 
     public override void None()

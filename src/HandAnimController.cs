@@ -33,6 +33,11 @@ public class HandAnimController : TorsaraBehaviour
 	{
 	}
 
+	public void AnimateHand()
+	{
+		handAnim.SetTrigger("AnimateHand");
+	}
+
 	public void ChangeAnimAsRamp(Ramp ramp)
 	{
 	}

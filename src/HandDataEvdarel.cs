@@ -1,10 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Asset describing one unlockable hand: its title, income, picture and outline.
+/// Component describing one unlockable hand: its title, income, picture and outline.
 /// </summary>
-[CreateAssetMenu(fileName = "HandDataEvdarel", menuName = "TorsaraTools/Inventory/HandDataEvdarel")]
-public class HandDataEvdarel : ScriptableObject
+public class HandDataEvdarel : MonoBehaviour
 {
 	public void Reset()
 	{
@@ -22,4 +21,6 @@ public class HandDataEvdarel : ScriptableObject
 	public Sprite handImage;
 
 	public Sprite handImageOutline;
+
+	public WeaponDataEvdarel[] weaponDataCollection;
 }

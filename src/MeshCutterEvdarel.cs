@@ -52,6 +52,13 @@ public class MeshCutterEvdarel : MonoBehaviour
 	public void AddGameobjecttoCuttingList(GameObject go)
 	{
 	}
+	/// <summary>
+	/// Takes the object the sword hit into the cutting list.
+	/// </summary>
+	public void CreatingTexturesForObject(SwordMeshUnitsAlignAndManage swordMeshUnitsAlignAndManage, RaycastHit raycastHit, Material materialForCut)
+	{
+		meshObjsToCutList.Add(raycastHit.transform.gameObject);
+	}
 	public void RemoveGameobjecttoCuttingList(GameObject go)
 	{
 	}

@@ -31,6 +31,14 @@ public class MeshSensorToCutObj : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// The renderer of the object the sword hit, or null when it has none.
+	/// </summary>
+	public Renderer SwordHitsAnotherTargetObject(RaycastHit raycastHit)
+	{
+		return raycastHit.transform.GetComponent<Renderer>();
+	}
+
 	public Slider sliderRot;
 
 	public Slider sliderMove;

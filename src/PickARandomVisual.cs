@@ -1,5 +1,3 @@
-using BaseCs;
-using KoiPlan;
 using System;
 using UnityEngine;
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 /// <summary>
@@ -11,6 +12,10 @@ public class PlayerBase : TorsaraBehaviour
     public Transform camera_Position_Point;
     public Transform camera_Look_Point;
     public Inventory playerInventory;
+    public float Speed;
+    public float SpeedMultiplier;
+    public List<float> DistanceValues;
+    public float DistanceIndex;
      [HideInInspector]public Ramp currentRamp;
      private TargetFollower cameraFollower;
      private Rigidbody rig;

@@ -197,11 +197,14 @@ public class PlayerControllerCustom : TorsaraBehaviour
     public void EnablePlayerMovement()
     {
         movementEnabled = true;
+        movementEnabledOrNotSpeedmultiplier = 1.0f;
+        bounceBackMultiplier = 1.0f;
     }
 
     public void DisablePlayerMovement()
     {
         movementEnabled = false;
+        movementEnabledOrNotSpeedmultiplier = 0.0f;
     }
     
     private void OnTriggerEnter(Collider other) {

@@ -1,4 +1,3 @@
-using BaseCs;
 using UnityEngine;
 
 public class PlayerHandObj : TorsaraBehaviour
@@ -38,8 +37,8 @@ public class PlayerHandObj : TorsaraBehaviour
     {
         // Income is refreshed every frame only while the game is running, so it keeps its last
         // value in other states.
-        if (EvdarelGameManager.Ins.currentGameState == GameState.GameRunning)
-            income = handData.incomeCap;
+        if (GameManager.Ins.currentGameState == GameState.GameRunning)
+            income = handData.income;
     }
 
     #endregion TheUnityMonobehavioursStart

@@ -1,4 +1,3 @@
-using BaseCs;
 using UnityEngine;
 
 /// <summary>
@@ -129,7 +128,7 @@ public class PlayerToolBullet : TorsaraBehaviour, IPoolingObj
         movementSpeed = 0.0f;
         rotSpeed = 0.0f;
         // Pool return comes last, after every flight value is zeroed.
-        RootManagerEvdarel.Ins.mainObjectPoolingManager.DestroyIntoPool(this);
+        poolingSystemEvdarel.DestroyIntoPool(this);
     }
 
     #region EvdarelOverridingMethod

@@ -1,4 +1,3 @@
-using BaseCs;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -24,18 +23,47 @@ public class PoolingSystemEvdarel : MonoBehaviour
     }
     #endregion TheUnityMonobehavioursStart
 
+    /// <summary>
+    /// Makes maxObjectsInPool idle copies of poolingObj under this object.
+    /// </summary>
     public void CreateThePool()
     {
-        // Both calls are empty bodies here, so creating the pool has no effect and
-        // InstantiateFromPool always returns null.
-        DestroyIntoPool(null); //Just For Getting Rid Of Warning
-        InstantiateFromPool();
+        for (int i = 0; i < maxObjectsInPool; i++)
+        {
+            GameObject poolObjGo = Instantiate(poolingObj, transform);
+            IPoolingObj poolObj = poolObjGo.GetComponent<IPoolingObj>();
+            poolObj.poolingSystemEvdarel = this;
+            poolObj.index = i;
+            poolObj.InitialTasks();
+            poolObjGo.SetActive(false);
+            poolObjGosList.Add(poolObjGo);
+            poolingObjsList.Add(poolObj);
+        }
+        isPoolCreated = true;
     }
 
-    public GameObject InstantiateFromPool() => null;
+    /// <summary>
+    /// Hands out an idle object, active and running, or null when all are in use.
+    /// </summary>
+    public GameObject InstantiateFromPool()
+    {
+        int i = poolingObjsList.FindIndex(poolObj => !poolObj.isRunning);
+        if (i < 0)
+            return null;
 
+        poolingObjsList[i].isRunning = true;
+        poolObjGosList[i].SetActive(true);
+        poolingObjsList[i].InstantiateFun();
+        return poolObjGosList[i];
+    }
+
+    /// <summary>
+    /// Takes an object back: idle and inactive, ready to be handed out again.
+    /// </summary>
     public void DestroyIntoPool(IPoolingObj iPool)
     {
-
+        iPool.isRunning = false;
+        iPool.ResetFun();
+        poolObjGosList[iPool.index].SetActive(false);
     }
 }

@@ -31,6 +31,8 @@ public class Ramp: TorsaraBehaviour
     private Material rampMat;
     private Material collectorMat;
     private Vector2 collectorTextureOffset;
+    public bool isAllowedToCollectAnything = true;
+    public AnimationCurve acForSwordWidthMul;
     #endregion
     #region Generator Functions
     public bool IS_IT_COLLECTION_RAMP

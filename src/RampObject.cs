@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using DG.Tweening;
 [RequireComponent(typeof(Rigidbody))]
 public class RampObject : TorsaraBehaviour
@@ -17,6 +18,10 @@ public class RampObject : TorsaraBehaviour
     public RampObject_Impact_Data outputData;
     public RampObject_Impact_Data healthImpactData;
     public RampObject_Impact_Data shieldImpactData;
+    // Gates
+    public int addSpeed;
+    public int subtractSpeed;
+    public Image maxProgress;
     // Moveable properties
     public bool isMoveable;
     public Vector3 negetiveMove, positiveMove, moveSpeed;
@@ -32,6 +37,7 @@ public class RampObject : TorsaraBehaviour
     // Impactness
     private int object_Current_Helath;
     private int shield_Current_Health;
+    public GameManager commonManageOfficialCollisionRelated => GameManager.Ins;
     public int OBJECT_GIVEN_HELATH
     {
         get
@@ -155,10 +161,14 @@ public class RampObject : TorsaraBehaviour
     #region Registring RampObject Vodes
     public void Register(TorsaraBehaviour obj)
     {
+        _OnHitRampObject += obj.OnHitRampObject;
+        _OnCollectRampObject += obj.OnCollectRampObject;
     }
 
     public void DeRegister(TorsaraBehaviour obj)
     {
+        _OnHitRampObject -= obj.OnHitRampObject;
+        _OnCollectRampObject -= obj.OnCollectRampObject;
     }
     #endregion
 }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using Com.BrireNex.MainGameplay;
-using Com.BrireNex.Management;
 
 /// <summary>
 /// A struct, so copying it copies the list references, and both copies share the same lists.
@@ -13,6 +11,7 @@ public struct Inventory
     public List<GameObject> playerVisuals;
     public List<GameObject> collectionRampWeapons;
     public List<GameObject> executionWeapons;
+    public MovebleInventory Movebleinventory;
 }
 
 /// <summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 
@@ -12,6 +13,14 @@ public class SwordBrokenPartsManage : TorsaraBehaviour
     private float fractionAlive;
     private bool isReady;
     public AnimationCurve acForSwordWidthMul;
+
+    [Header("Strike")]
+    public int hitTimesRemaining;
+    public DestroyTarget destroyTarget;
+    public ParticleSystem slashedParticles;
+    public Animator meshDestroyAnimation;
+    public List<Renderer> hitableMeshes;
+    public WeaponDataEvdarel weaponDataEvdarel;
     #region TheUnityMonobehavioursStart
 
     public override void Awake()
@@ -51,7 +60,7 @@ public class SwordBrokenPartsManage : TorsaraBehaviour
         swordMeshBreakingSystems = GetComponentsInChildren<SwordMeshBreakingSystem>();
         // Enemy health above 100 is scaled by 1/100 and split evenly; health 700 with 3 parts
         // gives 2 per part.
-        var healthEach = ((EvdarelGameManager.Ins.enemyData.health - 100.0f) / 100.0f) / swordMeshBreakingSystems.Length;
+        var healthEach = ((GameManager.Ins.enemyData.health - 100.0f) / 100.0f) / swordMeshBreakingSystems.Length;
         for (int i = 0; i < swordMeshBreakingSystems.Length; i++)
         {
             var sm = swordMeshBreakingSystems[i];
@@ -67,6 +76,11 @@ public class SwordBrokenPartsManage : TorsaraBehaviour
 
     public void SwordSizeAddition(float value)
     {
+    }
+
+    public void raycastMeshOnHitJustForExtraEffect(RaycastHit raycastHit)
+    {
+        meshDestroyAnimation.transform.position = raycastHit.point;
     }
 
     /// <summary>
@@ -129,7 +143,7 @@ public class SwordBrokenPartsManage : TorsaraBehaviour
             transform.SetParent(null);
             this.gameObject.AddComponent<ForceFallingTrigger>();
 
-            EvdarelGameManager.Ins.LevelCompleted();
+            GameManager.Ins.LevelCompleted();
         });
     }
 

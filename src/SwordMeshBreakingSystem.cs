@@ -1,4 +1,3 @@
-using BaseCs;
 using DG.Tweening;
 using UnityEngine;
 

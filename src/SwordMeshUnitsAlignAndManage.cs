@@ -30,6 +30,20 @@ public class SwordMeshUnitsAlignAndManage : TorsaraBehaviour
     public ParticleSystem particleSparkSmoke;
     public ParticleSystem particleMoltenmetalFall; 
 
+    [Header("Strike")]
+    public Transform weaponDirection;
+    public RaycastHit raycastHit;
+    public float powerScailing;
+    public List<Renderer> UnhitableMesh;
+    public List<Renderer> hitableMesh;
+    public float randomNum;
+    public ExecutionWeaponCustom weaponScript;
+
+    /// <summary>
+    /// A hidden unit is free for the next strike.
+    /// </summary>
+    public bool isReadyForMeshCut => !gameObject.activeSelf;
+
     public override void Awake()
     {
         base.Awake();
@@ -173,6 +187,29 @@ public class SwordMeshUnitsAlignAndManage : TorsaraBehaviour
         lastZDistance = 2;
     }
     
+    /// <summary>
+    /// Picks the angle the strike swings the unit to.
+    /// </summary>
+    public void swordAnimation()
+    {
+        randomNum = Random.Range(-90f, 90f);
+    }
+
+    public void AssignStatsOfSword(WeaponBase weaponBase)
+    {
+        width = weaponBase.swordMeshUnitsAlignAndManage.width;
+        swordLength = weaponBase.swordMeshUnitsAlignAndManage.swordLength;
+    }
+
+    /// <summary>
+    /// Shows the units up to that fraction of the blade and hides the rest.
+    /// </summary>
+    public void ActivateUnitByFraction(float fraction)
+    {
+        for (int i = 0; i < swordMeshUnits.Count; i++)
+            swordMeshUnits[i].gameObject.SetActive(i < fraction * swordMeshUnits.Count);
+    }
+
     public void EndMeshUnitsAlign()
     {
         swordMeshUnits[swordMeshUnits.Count - 1].swordMeshUnitNext = null;

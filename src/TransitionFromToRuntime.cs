@@ -24,6 +24,7 @@ public class TransitionFromToRuntime : MonoBehaviour
 
     public bool running;
     public bool shutDown;
+    public EaseType easeType;
 
 
     UnityEvent unityEventAtStart=null;
@@ -91,6 +92,7 @@ public class TransitionFromToRuntime : MonoBehaviour
         actionOnStart = actionStart;
         actionOnFinish = actionFinish;
         actionDuringUpdateValue += updateVal;
+        transitionSpeed = 1 / delay;
        
     }
 
@@ -112,8 +114,8 @@ public class TransitionFromToRuntime : MonoBehaviour
     {
         if (shutDown==true) return;
 
-        // Only reached when transitionVal has been set negative from outside. The start hooks fire
-        // only on that path.
+        // Reached on the first frame after a start, which sets transitionVal negative. The start
+        // hooks fire only on that path.
         if (transitionVal < 0)
         { 
             transitionVal = 0;
@@ -170,13 +172,13 @@ public class TransitionFromToRuntime : MonoBehaviour
     public void ResetTransition()
     {
 
-        running = true;
+        running = false;
         unityEventAtStart = null;
         unityEventAtFinish = null;
 
         actionOnStart = null;
         actionOnFinish = null;
-        transitionVal = 0;
+        transitionVal = -1;
         shutDown = false;
 
     }

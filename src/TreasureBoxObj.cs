@@ -77,6 +77,16 @@ public class TreasureBoxObj : TorsaraBehaviour
     }
 
 
+    private void DestroySelfAfterTimePassed()
+    {
+        Destroy(gameObject);
+    }
+
+    private void PlayExplosionPrefibSoundAndSpawnMineObj()
+    {
+        ChrstBreakParticle.Play();
+    }
+
     public override void OnHitRampObject(RampObject rampObject)
     {
         if(!commonManageOfficial.isGameOn)

@@ -52,8 +52,7 @@ public class UiObjScriptedTransition : MonoBehaviour
 
     public Action actionOnTransitionFinish;
     /// <summary>
-    /// initialScale and initialPos are never assigned in the shown code, so they keep their default
-    /// zero vectors.
+    /// The object's own scale and position, taken when this wakes.
     /// </summary>
     Vector3 initialScale;
     Vector3 fromScaleV3;
@@ -91,6 +90,12 @@ public class UiObjScriptedTransition : MonoBehaviour
         set
         {
         }
+    }
+
+    void Awake()
+    {
+        initialScale = uiObjToAffect.transform.localScale;
+        initialPos = uiObjToAffect.transform.position;
     }
 
     // Start is called before the first frame update
@@ -166,7 +171,7 @@ public class UiObjScriptedTransition : MonoBehaviour
 
         TransitionInitialFun();
 
-        transitionFromToRuntime.StartTransition(
+        transitionFromToRuntime.StartTransitionWithActions(
                     TransitionInitialFun,
                     TransitionRunFun,
                     TransitionCompletionFun, speed);

@@ -190,33 +190,124 @@ public class UpgradeManager : TorsaraBehaviour
 	[Address(RVA = "0x1552158", Offset = "0x1552158", VA = "0x1552158")]
 	public float GetUpgradeValueCurrentOf(UpgradeManager.UpgradeTypesEnum upgradeType, UpgradeManager.WeaponTypesEnum weaponType, bool tempValue = false)
 	{
-		return 0f;
+		switch ((upgradeType, weaponType, tempValue))
+		{
+			case (UpgradeManager.UpgradeTypesEnum.Power, UpgradeManager.WeaponTypesEnum.CollectionWepaon, false):
+				return playerWeaponData_Collection_Added_Power;
+			case (UpgradeManager.UpgradeTypesEnum.Power, UpgradeManager.WeaponTypesEnum.CollectionWepaon, true):
+				return playerWeaponData_Collection_Added_Power_Temp;
+			case (UpgradeManager.UpgradeTypesEnum.Power, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, false):
+				return playerWeaponData_Execution_Added_Power;
+			case (UpgradeManager.UpgradeTypesEnum.Power, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, true):
+				return playerWeaponData_Execution_Added_Power_Temp;
+			case (UpgradeManager.UpgradeTypesEnum.Firerate, UpgradeManager.WeaponTypesEnum.CollectionWepaon, false):
+				return playerWeaponData_Collection_Added_FireRate;
+			case (UpgradeManager.UpgradeTypesEnum.Firerate, UpgradeManager.WeaponTypesEnum.CollectionWepaon, true):
+				return playerWeaponData_Collection_Added_FireRate_Temp;
+			case (UpgradeManager.UpgradeTypesEnum.Firerate, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, false):
+				return playerWeaponData_Execution_Added_FireRate;
+			case (UpgradeManager.UpgradeTypesEnum.Firerate, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, true):
+				return playerWeaponData_Execution_Added_FireRate_Temp;
+			case (UpgradeManager.UpgradeTypesEnum.Range, UpgradeManager.WeaponTypesEnum.CollectionWepaon, false):
+				return playerWeaponData_Collection_Added_Range;
+			case (UpgradeManager.UpgradeTypesEnum.Range, UpgradeManager.WeaponTypesEnum.CollectionWepaon, true):
+				return playerWeaponData_Collection_Added_Range_Temp;
+			case (UpgradeManager.UpgradeTypesEnum.Range, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, false):
+				return playerWeaponData_Execution_Added_Range;
+			case (UpgradeManager.UpgradeTypesEnum.Range, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, true):
+				return playerWeaponData_Execution_Added_Range_Temp;
+			case (UpgradeManager.UpgradeTypesEnum.Income, UpgradeManager.WeaponTypesEnum.CollectionWepaon, false):
+				return playerWeaponData_Collection_Added_Income;
+			case (UpgradeManager.UpgradeTypesEnum.Income, UpgradeManager.WeaponTypesEnum.CollectionWepaon, true):
+				return playerWeaponData_Collection_Added_Income_Temp;
+			case (UpgradeManager.UpgradeTypesEnum.Income, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, false):
+				return playerWeaponData_Execution_Added_Income;
+			case (UpgradeManager.UpgradeTypesEnum.Income, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, true):
+				return playerWeaponData_Execution_Added_Income_Temp;
+			default:
+				return 0f;
+		}
 	}
 
 	[Token(Token = "0x600049D")]
 	[Address(RVA = "0x1552338", Offset = "0x1552338", VA = "0x1552338")]
 	public void IncrementUpgradeValueOf(float incrementValue, UpgradeManager.UpgradeTypesEnum upgradeType, UpgradeManager.WeaponTypesEnum weaponType, bool tempValue = false)
 	{
+		switch ((upgradeType, weaponType, tempValue))
+		{
+			case (UpgradeManager.UpgradeTypesEnum.Power, UpgradeManager.WeaponTypesEnum.CollectionWepaon, false):
+				playerWeaponData_Collection_Added_Power += (int)incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Power, UpgradeManager.WeaponTypesEnum.CollectionWepaon, true):
+				playerWeaponData_Collection_Added_Power_Temp += (int)incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Power, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, false):
+				playerWeaponData_Execution_Added_Power += (int)incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Power, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, true):
+				playerWeaponData_Execution_Added_Power_Temp += (int)incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Firerate, UpgradeManager.WeaponTypesEnum.CollectionWepaon, false):
+				playerWeaponData_Collection_Added_FireRate += incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Firerate, UpgradeManager.WeaponTypesEnum.CollectionWepaon, true):
+				playerWeaponData_Collection_Added_FireRate_Temp += incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Firerate, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, false):
+				playerWeaponData_Execution_Added_FireRate += incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Firerate, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, true):
+				playerWeaponData_Execution_Added_FireRate_Temp += incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Range, UpgradeManager.WeaponTypesEnum.CollectionWepaon, false):
+				playerWeaponData_Collection_Added_Range += incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Range, UpgradeManager.WeaponTypesEnum.CollectionWepaon, true):
+				playerWeaponData_Collection_Added_Range_Temp += incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Range, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, false):
+				playerWeaponData_Execution_Added_Range += incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Range, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, true):
+				playerWeaponData_Execution_Added_Range_Temp += incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Income, UpgradeManager.WeaponTypesEnum.CollectionWepaon, false):
+				playerWeaponData_Collection_Added_Income += incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Income, UpgradeManager.WeaponTypesEnum.CollectionWepaon, true):
+				playerWeaponData_Collection_Added_Income_Temp += incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Income, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, false):
+				playerWeaponData_Execution_Added_Income += incrementValue;
+				break;
+			case (UpgradeManager.UpgradeTypesEnum.Income, UpgradeManager.WeaponTypesEnum.ExecutionWeapon, true):
+				playerWeaponData_Execution_Added_Income_Temp += incrementValue;
+				break;
+		}
 	}
 
 	[Token(Token = "0x600049E")]
 	[Address(RVA = "0x15525EC", Offset = "0x15525EC", VA = "0x15525EC")]
 	public float GetNewHandUnlockFraction()
 	{
-		return 0f;
+		return newHandUnlockFraction;
 	}
 
 	[Address(RVA = "0x1552608", Offset = "0x1552608", VA = "0x1552608")]
 	[Token(Token = "0x600049F")]
 	public void SetNewHandUnlockFraction(float value)
 	{
+		newHandUnlockFraction = value;
 	}
 
 	[Address(RVA = "0x1552644", Offset = "0x1552644", VA = "0x1552644")]
 	[Token(Token = "0x60004A0")]
+	/// <summary>
+	/// The income the collection weapon has gained, by upgrades and in this run.
+	/// </summary>
 	public float GetCurrentIncome()
 	{
-		return 0f;
+		return playerWeaponData_Collection_Added_Income + playerWeaponData_Collection_Added_Income_Temp;
 	}
 
 	[Address(RVA = "0x15522F0", Offset = "0x15522F0", VA = "0x15522F0")]

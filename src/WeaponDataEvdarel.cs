@@ -29,6 +29,12 @@ public class WeaponDataEvdarel : ScriptableObject
 	[FieldOffset(Offset = "0x30")]
 	public float range;
 
+	public GameObject weaponObj;
+
+	public float Durability;
+
+	public Poms poms;
+
 	/// <summary>
 	/// Unity invokes Reset in the editor from the inspector's Reset command.
 	/// </summary>
@@ -43,5 +49,14 @@ public class WeaponDataEvdarel : ScriptableObject
 	public WeaponDataEvdarel ExtractData()
 	{
 		return null;
+	}
+
+	/// <summary>
+	/// What this weapon adds on top of the upgrades.
+	/// </summary>
+	[System.Serializable]
+	public class Poms
+	{
+		public int playerWeaponData_Execution_Increase_Power;
 	}
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Runtime.Serialization.Json;
-using BrireNex.Utility;
 
 namespace Com.BrireNex.Utility
 {

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BoxColliderRelatedFun : MonoBehaviour
+{
+    public void DisableCollider()
+    {
+        GetComponent<BoxCollider>().enabled = false;
+    }
+}

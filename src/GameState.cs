@@ -1,0 +1,8 @@
+public enum GameState
+{
+    None,
+    GameInitializing,
+    GameDataLoad,
+    GameRunning,
+    GameOver
+}

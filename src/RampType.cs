@@ -1,0 +1,5 @@
+public enum RampType
+{
+    Collection,
+    Execution
+}

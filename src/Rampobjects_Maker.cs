@@ -1,0 +1,8 @@
+public static class Rampobjects_Maker
+{
+    public enum RampColums_Maker
+    {
+        Block,
+        Columns
+    }
+}

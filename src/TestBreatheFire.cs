@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// An enemy the thrown tools damage.
+/// </summary>
+public class TestBreatheFire : MonoBehaviour
+{
+    public EnemyData enemyData;
+}
