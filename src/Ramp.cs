@@ -177,7 +177,6 @@ public class Ramp: TorsaraBehaviour
     }
     public void Setup_Ramp_Data(RampRules rampRules)
     {
-        // This returns without doing anything if Create_Ramp has not run yet.
         if (ramp_Data == null)
             return;
 

@@ -88,10 +88,7 @@ public class Ramp_Range_Gate_Behaviour : TorsaraBehaviour
             
             remainingBlocks[0].transform.DOScaleY(0f, 0.2f);
             remainingBlocks.RemoveAt(0);
-            // Broken count equals addSpeed minus remaining; a zero result is raised to 1. With 5
-            // blocks and 3 left, the index is 2 and the fill 0.4.
-            currentBlockIndex =
-            rampObject.addSpeed - remainingBlocks.Count == 0 ? 1 : rampObject.addSpeed - remainingBlocks.Count;
+            currentBlockIndex++;
             Debug.Log("current Block Index"+currentBlockIndex);
             float percentage = (float)currentBlockIndex / (float)rampObject.addSpeed;
             Debug.Log(totalCount+" "+percentage);

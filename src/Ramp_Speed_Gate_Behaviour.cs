@@ -86,10 +86,7 @@ public class Ramp_Speed_Gate_Behaviour : TorsaraBehaviour
             // Removes the last block, so the front block is the final one left.
             remainingBlocks[remainingBlocks.Count -1].transform.DOScaleY(0f,0.2f);
             remainingBlocks.RemoveAt(remainingBlocks.Count - 1);
-            // Broken count is subtractSpeed minus remaining, raised to 1 when zero; 4 total with 1
-            // left gives 3 and 0.75.
-            currentBlockIndex =
-                rampObject.subtractSpeed - remainingBlocks.Count ==0 ? 1 :rampObject.subtractSpeed - remainingBlocks.Count;
+            currentBlockIndex++;
             Debug.Log("current Block Index"+currentBlockIndex);
             float percentage = (float)currentBlockIndex / (float)rampObject.subtractSpeed;
             textMesh.text = (rampObject.subtractSpeed - currentBlockIndex).ToString();

@@ -4,6 +4,7 @@ using UnityEngine;
 /// <summary>
 /// What a built ramp holds: its objects, where it ends, and its colour and strength.
 /// </summary>
+[System.Serializable]
 public class Ramp_data
 {
     public Ramp ramp;

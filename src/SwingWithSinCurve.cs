@@ -33,7 +33,7 @@ public class SwingWithSinCurve : MonoBehaviour
 
     public void SwingStart(float dur = 2.0f)
     {
-        // running is never cleared here, so after the first call later calls return early.
+        // A start while the swing runs is ignored.
         if (running)
             return;
 
@@ -51,6 +51,7 @@ public class SwingWithSinCurve : MonoBehaviour
 
     private void SwingRun(float progression)
     {
+        running = progression < 1.0f;
         transform.eulerAngles = Vector3.Lerp(Vector3.zero, swingMaxAngle, intensityAc.Evaluate(progression) * sinAc.Evaluate(sinLoops * progression));
     }
 }
