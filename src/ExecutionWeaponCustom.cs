@@ -165,9 +165,11 @@ public class ExecutionWeaponCustom : TorsaraBehaviour {
                                     .SetSpeedBased().SetEase(Ease.Linear);
                                 g.transform.DORotate(new Vector3(0.0f, 0.0f, swordMeshUnitsAlignAndManage1.randomNum),
                                         swordWithSpeed).SetSpeedBased().SetEase(Ease.Linear).OnComplete(() => {
-                                            // When the final swing ends, the pivot is destroyed
-                                            // and every sword unit is hidden, which makes them all
-                                            // available for the next hit.
+                                            // When the final swing ends, the unit leaves the
+                                            // pivot, the pivot is destroyed and every sword unit
+                                            // is hidden, which makes them all available for the
+                                            // next hit.
+                                            tfer.SetParent(null);
                                             Destroy(g);
 
                                             for (var i = 0; i < swordMeshUnitsAlignAndManage.Length; i++) {

@@ -26,13 +26,13 @@ public class SwordMeshBreakingSystem : TorsaraBehaviour
     #endregion TheUnityMonobehavioursStart
     #region MainMethods
     /// <summary>
-    /// Each part starts full: health equals the given value, so fractionAlive begins at 1 on first
-    /// damage.
+    /// Each part starts full: health equals the given value and fractionAlive is 1.
     /// </summary>
     public void AssignHealthValue(float val)
     {
         swordHealthGiven = val;
         swordHealth = val;
+        fractionAlive = 1.0f;
     }
 
     public void DamageSwordBy(float value)

@@ -139,12 +139,9 @@ public class SwordMeshUnit : MonoBehaviour
     public void MatFillStart()
     {
         float targetVal = Customfun.Map(BuildingManage.instance.brokenStoneVisualManage.brokenRockMatProgress, -1.9f, 0.5f, 0, 1);
+        matCurrent = meshRenderer.material;
         Tween tweenFill = DOTween.To(() => 0, x => MatFill(x), 1, 1).SetEase(Ease.Linear);
     }
-    /// <summary>
-    /// matCurrent is never assigned in the shown code, so this must be set before MatFillStart
-    /// tweens it.
-    /// </summary>
     void MatFill(float f)
     {
         matCurrent.SetFloat("_Fill", f);

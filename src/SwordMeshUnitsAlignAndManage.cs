@@ -96,9 +96,6 @@ public class SwordMeshUnitsAlignAndManage : TorsaraBehaviour
         
         if(!tf.parent.GetComponent<MeshRenderer>().enabled)
             tf.parent.GetComponent<MeshRenderer>().enabled = true;
-        // Unparented each frame so the builder's own rotation is taken only from objToFollow, not
-        // the parent.
-        tf.SetParent(null);
         tf.localEulerAngles = Vector3.zero;
         
 

@@ -223,8 +223,7 @@ public class TransformsUpdateAsDefined : MonoBehaviour
 
 
     /// <summary>
-    /// f is the progress from TransitionFromToRuntime. It starts above 0 and is normally below 1,
-    /// and the last update can pass a value just over 1.
+    /// f is the progress from TransitionFromToRuntime. It starts above 0 and ends at 1.
     /// </summary>
     void TransitionUpdate(float f)
     {
@@ -248,8 +247,6 @@ public class TransformsUpdateAsDefined : MonoBehaviour
             if (targetAsParentChild == false)
             {
               
-                // f is only exactly 1 if the speed and frame time land on it, so the position snap
-                // here is not guaranteed to happen.
                 if (f == 1)
                 {
                     transform.position=targetGo.transform.position;
@@ -302,8 +299,7 @@ public class TransformsUpdateAsDefined : MonoBehaviour
         {
             if (scaleTransMode != ScaleUpdateMode.AsAnimCurve)
             {
-                // Linear interpolation: f=0 gives fromScale and f=0.5 gives the midpoint. Values
-                // of f above 1 overshoot slightly.
+                // Linear interpolation: f=0 gives fromScale and f=0.5 gives the midpoint.
                 Vector3 vec3 = ((toScaleAssigned - fromScale) * f) + fromScale;
 
                 

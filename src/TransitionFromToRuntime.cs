@@ -130,9 +130,7 @@ public class TransitionFromToRuntime : MonoBehaviour
 
         if (running == true && transitionVal<1)
         {
-            // The last step can overshoot 1. For example, 0.98 plus 0.05 gives 1.03, and that
-            // value is passed to the callback.
-            transitionVal += Time.deltaTime * transitionSpeed;
+            transitionVal = Mathf.Min(transitionVal + Time.deltaTime * transitionSpeed, 1);
             actionDuringUpdateValue?.Invoke(transitionVal);
 
         }

@@ -57,6 +57,7 @@ public class UiElementScriptedAnimation : MonoBehaviour
         
         toTrans = toTrns;
         
+        progression = 0;
         transitioning = true;
     }
 

@@ -162,9 +162,9 @@ public class UiObjScriptedTransition : MonoBehaviour
         {
         yield return new WaitForSeconds(delay);
 
-        // These += subscriptions add up across starts. StartTransition then clears the start and
-        // finish actions, but the update subscription stays, so TransitionRunFun can run more than
-        // once per frame.
+        // These += subscriptions add up across starts. StartTransitionWithActions then replaces the
+        // start and finish actions, but the update subscription stays, so TransitionRunFun can run
+        // more than once per frame.
         transitionFromToRuntime.actionDuringUpdateValue += TransitionRunFun;
         transitionFromToRuntime.actionOnStart += TransitionInitialFun;
         transitionFromToRuntime.actionOnFinish += TransitionCompletionFun;

@@ -363,6 +363,7 @@ namespace UnityEngine
     {
         public Keyframe[] keys;
 
+        public AnimationCurve() : this(new Keyframe[0]) { }
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 
         public static AnimationCurve Linear(float t0, float v0, float t1, float v1)
