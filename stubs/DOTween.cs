@@ -65,16 +65,15 @@ namespace DG.Tweening
     public static class DOTween
     {
         static readonly List<Tween> tweens = new List<Tween>();
-        static bool hooked;
+
+        static DOTween()
+        {
+            Engine.tickers.Add(Tick);
+            Engine.resetters.Add(tweens.Clear);
+        }
 
         internal static Tweener Add(object target, float duration, Action startup, Func<float> measure, Action<float> apply)
         {
-            if (!hooked)
-            {
-                hooked = true;
-                Engine.tickers.Add(Tick);
-                Engine.resetters.Add(tweens.Clear);
-            }
             var tween = new Tweener { target = target, duration = duration, startup = startup, measure = measure, apply = apply };
             tweens.Add(tween);
             return tween;

@@ -17,16 +17,15 @@ public class LTDescr
 public static class LeanTween
 {
     static readonly List<LTDescr> running = new List<LTDescr>();
-    static bool hooked;
+
+    static LeanTween()
+    {
+        Engine.tickers.Add(Tick);
+        Engine.resetters.Add(running.Clear);
+    }
 
     public static LTDescr value(GameObject gameObject, Action<float> callOnUpdate, float from, float to, float time)
     {
-        if (!hooked)
-        {
-            hooked = true;
-            Engine.tickers.Add(Tick);
-            Engine.resetters.Add(running.Clear);
-        }
         var tween = new LTDescr { owner = gameObject, onUpdate = callOnUpdate, from = from, to = to, time = time };
         running.Add(tween);
         return tween;

@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public virtual string name { get => objectName; set => objectName = value; }
 
-        public int GetInstanceID() => instanceId;
-
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
 
         public static bool operator ==(Object a, Object b)

@@ -84,7 +84,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => properties[name] = value;
         public float GetFloat(string name) => Get(name, 0f);
         public void SetVector(string name, Vector4 value) => properties[name] = value;
-        public Vector4 GetVector(string name) => Get(name, default(Vector4));
         public void SetTexture(string name, Texture value) => properties[name] = value;
         public Texture GetTexture(string name) => Get<Texture>(name, null);
         public void SetTextureOffset(string name, Vector2 value) => properties[name + "_ST.offset"] = value;
@@ -246,13 +245,12 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Holds its parameters; a trigger stays set until it is reset.</summary>
+    /// <summary>Holds its parameters; a trigger stays set.</summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
         public void SetTrigger(string name) => bools[name] = true;
-        public void ResetTrigger(string name) => bools[name] = false;
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
     }
 
