@@ -141,6 +141,7 @@ public class SwordTests
         weapon.SwordMeshBuildingGetReady();
         var lit = weapon.GetComponentsInChildren<SwordMeshUnitsAlignAndManage>(true).Single(u => u != unit);
         Assert.True(lit.hitableMesh[0].material.IsKeywordEnabled("_EMISSION"));
+        Assert.False(unit.hitableMesh[0].material.IsKeywordEnabled("_EMISSION"));
         Ammos.ammoData.bulletHitSound = Engine.Prefab("HitSound");
 
         Press();
