@@ -19,8 +19,9 @@ public class Pressure_MeshSkinPaint : MonoBehaviour
             return;
 
         texturesPrepared = true;
-        if (SkinMaterial.mainTexture != null)
-            SkinMaterial.mainTexture = Instantiate(SkinMaterial.mainTexture);
+        Material skinMaterial = SkinMaterial;
+        if (skinMaterial.mainTexture != null)
+            skinMaterial.mainTexture = Instantiate(skinMaterial.mainTexture);
     }
 
     /// <summary>
