@@ -1,7 +1,16 @@
+using UnityEngine;
+
 /// <summary>
-/// The ammunition data in use.
+/// The ammunition data in use: the scene's Ammos hands on its inspector data when it wakes.
 /// </summary>
-public static class Ammos
+public class Ammos : MonoBehaviour
 {
     public static BulletData ammoData = new BulletData();
+
+    public BulletData bulletData;
+
+    private void Awake()
+    {
+        ammoData = bulletData;
+    }
 }

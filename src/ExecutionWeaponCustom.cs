@@ -43,11 +43,11 @@ public class ExecutionWeaponCustom : TorsaraBehaviour {
                 Debug.Log("Raycast Found");
                 Debug.Log(weaponHealth);
                 // While the broken-parts counter is positive, hits only play effects. When it
-                // reaches 1, the target explodes and the counter is set to 2 and then decremented,
-                // so the next cycle begins at 1.
+                // reaches 1, the target (if any is left) explodes and the counter is set to 2 and
+                // then decremented, so the next cycle begins at 1.
                 if (swordBrokenPartsManage.hitTimesRemaining > 0) {
                     if (swordBrokenPartsManage.hitTimesRemaining == 1) {
-                        swordBrokenPartsManage.destroyTarget.Explode(15);
+                        swordBrokenPartsManage.destroyTarget?.Explode(15);
                         swordBrokenPartsManage.slashedParticles.gameObject.SetActive(false);
                         swordBrokenPartsManage.slashedParticles.gameObject.SetActive(true);
                         swordBrokenPartsManage.hitTimesRemaining = 2;
@@ -60,21 +60,22 @@ public class ExecutionWeaponCustom : TorsaraBehaviour {
                     swordBrokenPartsManage.raycastMeshOnHitJustForExtraEffect(raycastHit);
                 }
                 else {
+                    SwordMeshUnitsAlignAndManage swordMeshUnitsAlignAndManage1 = null;
+                    // The search runs from the last unit backwards. A frame with no unit ready for
+                    // a cut makes no strike.
+                    for (var i = swordMeshUnitsAlignAndManage.Length - 1; i >= 0; i--) {
+                        if (swordMeshUnitsAlignAndManage[i].isReadyForMeshCut) {
+                            swordMeshUnitsAlignAndManage1 = swordMeshUnitsAlignAndManage[i];
+                            break;
+                        }
+                    }
+                    if (swordMeshUnitsAlignAndManage1 == null) return;
+
                     handAnimController.AnimateHand();
 
                     var meshSensorToCutter = meshSensorToCutObj.SwordHitsAnotherTargetObject(raycastHit);
                     if (meshSensorToCutter != null) {
                         swordBrokenPartsManage.hitableMeshes.Add(meshSensorToCutter);
-
-                        SwordMeshUnitsAlignAndManage swordMeshUnitsAlignAndManage1 = null;
-                        // The search runs from the last unit backwards. If no unit is ready for a
-                        // cut, swordMeshUnitsAlignAndManage1 stays null and the code below throws.
-                        for (var i = swordMeshUnitsAlignAndManage.Length - 1; i >= 0; i--) {
-                            if (swordMeshUnitsAlignAndManage[i].isReadyForMeshCut) {
-                                swordMeshUnitsAlignAndManage1 = swordMeshUnitsAlignAndManage[i];
-                                break;
-                            }
-                        }
 
                         var swordWithSpeed = 50.0f;
                         var shrinkSwordDistance = 10.0f;

@@ -300,11 +300,11 @@ public class UpgradeManager : TorsaraBehaviour
 		newHandUnlockFraction = value;
 	}
 
-	[Address(RVA = "0x1552644", Offset = "0x1552644", VA = "0x1552644")]
-	[Token(Token = "0x60004A0")]
 	/// <summary>
 	/// The income the collection weapon has gained, by upgrades and in this run.
 	/// </summary>
+	[Address(RVA = "0x1552644", Offset = "0x1552644", VA = "0x1552644")]
+	[Token(Token = "0x60004A0")]
 	public float GetCurrentIncome()
 	{
 		return playerWeaponData_Collection_Added_Income + playerWeaponData_Collection_Added_Income_Temp;

@@ -83,10 +83,12 @@ public class GameStartTests
     public void SecondAnalyticsDestroysItsOwnObject()
     {
         Scene.New();
+        Scene.Make<GameManager>();
         MeltadorAnalytics first = Scene.Make<MeltadorAnalytics>(), second = Scene.Make<MeltadorAnalytics>();
         Scene.Load();
 
         Assert.Same(first, MeltadorAnalytics.Instance);
+        Assert.Single(Scene.Log, "OnGameStart");
         Assert.True(first.gameObject);
         Assert.False(second.gameObject);
     }

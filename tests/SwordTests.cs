@@ -12,6 +12,7 @@ public class SwordTests
     Animator hand;
     BoxCollider target;
     SwordMeshUnitsAlignAndManage unit;
+    readonly Material swordMaterial = new Material();
 
     static GameObject Point(float y, float z) => new GameObject { transform = { position = new Vector3(0, y, z) } };
 
@@ -112,8 +113,10 @@ public class SwordTests
         parts.meshDestroyAnimation = Scene.Make<Animator>();
         unit = Scene.Make<SwordMeshUnitsAlignAndManage>("StrikeUnit", weapon.transform);
         unit.hitableMesh.Add(unit.Add<MeshRenderer>());
+        unit.hitableMesh[0].material = swordMaterial;
         unit.gameObject.SetActive(false);
         weapon.swordMeshUnitsAlignAndManage = new[] { unit };
+        Scene.Make<Ammos>().bulletData.bulletHitSound = Engine.Prefab("HitSound");
         target = Scene.Make<MeshRenderer>().Add<BoxCollider>();
         target.transform.position = new Vector3(0, 20, 0);
         if (weaponTarget)
@@ -141,11 +144,9 @@ public class SwordTests
         weapon.SwordMeshBuildingGetReady();
         var lit = weapon.GetComponentsInChildren<SwordMeshUnitsAlignAndManage>(true).Single(u => u != unit);
         Assert.True(lit.hitableMesh[0].material.IsKeywordEnabled("_EMISSION"));
-        Assert.False(unit.hitableMesh[0].material.IsKeywordEnabled("_EMISSION"));
-        Ammos.ammoData.bulletHitSound = Engine.Prefab("HitSound");
+        Assert.False(unit.hitableMesh[0].material.IsKeywordEnabled("_EMISSION") || swordMaterial.IsKeywordEnabled("_EMISSION"));
 
         Press();
-        Ammos.ammoData.bulletHitSound = null;
         Assert.True(hand.GetBool("AnimateHand"));
         Renderer targetMesh = target.GetComponent<MeshRenderer>();
         Assert.Equal((targetMesh, targetMesh), (parts.hitableMeshes.Single(), unit.hitableMesh.Single()));
@@ -188,13 +189,22 @@ public class SwordTests
         Assert.Equal((1, null), (parts.hitTimesRemaining, parts.destroyTarget));
         Assert.Equal((false, 15f), (piece.isKinematic, piece.velocity.x));
         Assert.False(hand.GetBool("AnimateHand") || unit.gameObject.activeSelf);
+        Press(2);
+        Assert.Equal((1, null), (parts.hitTimesRemaining, parts.destroyTarget));
 
+        var second = Scene.Make<SwordMeshUnitsAlignAndManage>("StrikeUnit", weapon.transform);
+        second.gameObject.SetActive(false);
+        weapon.swordMeshUnitsAlignAndManage = new[] { second, unit };
+        int Pivots() => Object.FindObjectsOfType<Transform>().Count(t => t.name == "New Game Object");
+        int pivots = Pivots();
         parts.hitTimesRemaining = 0;
-        Press();
+        Press(4);
         Assert.True(hand.GetBool("AnimateHand") && unit.gameObject.activeSelf && unit.weaponScript == null);
+        Assert.Equal((2, pivots + 2), (parts.hitableMeshes.Count, Pivots()));
         Assert.Empty(cutter.meshObjsToCutList);
         Engine.Run(0.2f);
-        Assert.Equal(new[] { target.gameObject }, cutter.meshObjsToCutList);
+        Assert.Equal(new[] { target.gameObject, target.gameObject }, cutter.meshObjsToCutList);
         Assert.Same(weapon, unit.weaponScript);
+        Assert.DoesNotContain(Scene.Log, message => message.Contains("Exception"));
     }
 }

@@ -61,7 +61,10 @@ namespace UnityEngine
             SceneLoaded = false;
         }
 
-        /// <summary>Runs the load-time initializers and wakes every active object of the scene.</summary>
+        /// <summary>
+        /// Runs the load-time initializers and wakes every active object of the scene; what is
+        /// destroyed meanwhile with no delay is gone before any Start.
+        /// </summary>
         public static void LoadScene()
         {
             RunInitializers(RuntimeInitializeLoadType.SubsystemRegistration, RuntimeInitializeLoadType.AfterAssembliesLoaded,
@@ -70,6 +73,7 @@ namespace UnityEngine
             foreach (GameObject g in objects.ToList())
                 if (g.transform.parent == null) WakeTree(g);
             RunInitializers(RuntimeInitializeLoadType.AfterSceneLoad);
+            RunDestroys();
         }
 
         /// <summary>An object outside the running scene, to be instantiated.</summary>
@@ -120,6 +124,12 @@ namespace UnityEngine
             foreach (ParticleSystem ps in Active<ParticleSystem>()) ps.Tick(Time.deltaTime);
             Broadcast("LateUpdate");
             RunRoutines(true);
+            RunDestroys();
+            Input.EndFrame();
+        }
+
+        static void RunDestroys()
+        {
             foreach (PendingCall call in destroys.ToList())
             {
                 if (Time.time + 1e-5f < call.time) continue;
@@ -127,7 +137,6 @@ namespace UnityEngine
                 DestroyNow(call.target);
             }
             objects.RemoveAll(g => g.destroyed);
-            Input.EndFrame();
         }
 
         internal static void Register(GameObject g) => objects.Add(g);

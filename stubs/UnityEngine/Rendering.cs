@@ -1,6 +1,7 @@
 // Stand-in for Unity's rendering side (UnityEngine: renderers, materials, textures, meshes, camera,
 // particle systems, animator, canvas group): not Unity and no renderer. They hold the values the
-// scripts set and read; bounds come from meshes; particles are counted with their lifetimes.
+// scripts set and read; bounds come from meshes; particles are counted with their lifetimes. As in
+// the engine, a renderer's first read of material gives it its own copy of the material.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,6 +11,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material[] mats = new Material[0];
+        [NonSerialized] bool ownMaterial;
 
         public bool enabled = true;
 
@@ -18,6 +20,8 @@ namespace UnityEngine
             get
             {
                 if (mats.Length == 0) mats = new[] { new Material() };
+                else if (!ownMaterial) (mats = (Material[])mats.Clone())[0] = new Material(mats[0]);
+                ownMaterial = true;
                 return mats[0];
             }
             set
