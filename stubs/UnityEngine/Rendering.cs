@@ -20,7 +20,11 @@ namespace UnityEngine
             get
             {
                 if (mats.Length == 0) mats = new[] { new Material() };
-                else if (!ownMaterial) (mats = (Material[])mats.Clone())[0] = new Material(mats[0]);
+                else if (!ownMaterial)
+                {
+                    mats = (Material[])mats.Clone();
+                    mats[0] = new Material(mats[0]);
+                }
                 ownMaterial = true;
                 return mats[0];
             }
