@@ -19,6 +19,7 @@ public class ExecutionWeaponCustom : TorsaraBehaviour {
 
 
     private RaycastHit raycastHit;
+    private float nextStrikeTime;
 
     public int Power => (int)UpgradedValueOf(weaponDataForExecution.power, UpgradeManager.UpgradeTypesEnum.Power, UpgradeManager.WeaponTypesEnum.ExecutionWeapon);
     public float RangeFloat => UpgradedValueOf(weaponDataForExecution.range, UpgradeManager.UpgradeTypesEnum.Range, UpgradeManager.WeaponTypesEnum.ExecutionWeapon);
@@ -35,11 +36,12 @@ public class ExecutionWeaponCustom : TorsaraBehaviour {
     }
 
     private void Update() {
-        // The sword does nothing at zero or negative power, and it needs the mouse held and
-        // durability left before casting.
+        // The sword does nothing at zero or negative power, and it needs the mouse held,
+        // durability left and fireRate seconds since the last hit before casting.
         if (power <= 0) return;
-        if (Input.GetMouseButton(0) && weaponHealth > 0) {
+        if (Input.GetMouseButton(0) && weaponHealth > 0 && Time.time >= nextStrikeTime) {
             if (Physics.Raycast(weaponDirection.position, weaponDirection.up, out raycastHit, range)) {
+                nextStrikeTime = Time.time + fireRate;
                 Debug.Log("Raycast Found");
                 Debug.Log(weaponHealth);
                 // While the broken-parts counter is positive, hits only play effects. When it
@@ -143,12 +145,13 @@ public class ExecutionWeaponCustom : TorsaraBehaviour {
                         else {
                             // On a target that is not a weapon, the unit stops 10 units short of
                             // the surface at speed 55 (50 + 5). The cut happens only after the
-                            // move finishes.
+                            // move finishes, with the hit of this strike.
+                            var cutHit = raycastHit;
                             tfer.DOMove(raycastHit.point + worldRaycastHitUpAxis * shrinkSwordDistance,
                                 Vector3.Distance(raycastHit.point, tfer.position) /
                                 (swordWithSpeed + crumbleSpeed)).OnComplete(() => {
                                     meshCutterEvdarel.CreatingTexturesForObject(swordMeshUnitsAlignAndManage1,
-                                        raycastHit, null);
+                                        cutHit, null);
                                     swordMeshUnitsAlignAndManage1.weaponScript = this;
                                 }
                             );

@@ -84,8 +84,7 @@ public class SwordBrokenPartsManage : TorsaraBehaviour
     }
 
     /// <summary>
-    /// Starts the shrink-to-death tween and damages only the first breaking part, whatever its
-    /// state.
+    /// Starts the shrink-to-death tween and damages the first breaking part still alive.
     /// </summary>
     public void DamageSwordBy(float value)
     {
@@ -94,27 +93,23 @@ public class SwordBrokenPartsManage : TorsaraBehaviour
 
         actionIcon.RunAction("Sword Preparing (240)", () =>
         {
-            float counter = 0.0f;
-            // The lerp factor comes from counter, not progression, so it grows by 0.05 per tween
-            // update and passes 1 after 20 updates.
             DOVirtual.Float(0.0f, 1.0f, 1.0f, (progression) =>
             {
-                transform.localScale = Vector3.Lerp(Vector3.one, new Vector3(0.7f, 1.0f, 0.7f), counter);
-                tr.widthMultiplier = Mathf.Lerp(defaultWidth, 0.0f, counter);
-                counter += 0.05f;
+                transform.localScale = Vector3.Lerp(Vector3.one, new Vector3(0.7f, 1.0f, 0.7f), progression);
+                tr.widthMultiplier = Mathf.Lerp(defaultWidth, 0.0f, progression);
             }).OnComplete(DeathSword);
         });
 
         currentRamp = null;
 
-        // Both branches break, so at most index 0 is examined on each call.
+        // Parts already broken are passed over; the first one still alive takes the damage.
         for (int i = 0; i < swordMeshBreakingSystems.Length; i++)
         {
             var sm = swordMeshBreakingSystems[i];
             if (sm.fractionAlive <= 0.0f)
             {
                 Debug.LogWarning($"Matchedd! Counter is: {i}");
-                break;
+                continue;
             }
             else
             {

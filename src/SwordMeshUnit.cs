@@ -140,7 +140,7 @@ public class SwordMeshUnit : MonoBehaviour
     {
         float targetVal = Customfun.Map(BuildingManage.instance.brokenStoneVisualManage.brokenRockMatProgress, -1.9f, 0.5f, 0, 1);
         matCurrent = meshRenderer.material;
-        Tween tweenFill = DOTween.To(() => 0, x => MatFill(x), 1, 1).SetEase(Ease.Linear);
+        Tween tweenFill = DOTween.To(() => 0f, x => MatFill(x), targetVal, 1).SetEase(Ease.Linear);
     }
     void MatFill(float f)
     {

@@ -57,10 +57,11 @@ public class SwordTests
         Assert.Equal((12f, 7), (building.swordLength, units.Count));
 
         units[0].BreakAway();
+        building.brokenStoneVisualManage.brokenRockMatProgress = -0.7f;
         units[1].MatFillStart();
         Engine.Run(1.02f);
         Assert.True(units[0].isDead && !units[0].GetComponent<BoxCollider>().enabled && units[0].GetComponent<Rigidbody>());
-        Assert.Equal(1f, units[1].GetComponent<MeshRenderer>().material.GetFloat("_Fill"));
+        Assert.Equal(0.5f, units[1].GetComponent<MeshRenderer>().material.GetFloat("_Fill"), 3);
     }
 
     [Fact]
@@ -93,6 +94,11 @@ public class SwordTests
         Assert.Equal((true, true, false, 14f), (sword.isDead, body.useGravity, sword.bc.isTrigger, sword.tr.time));
         Assert.True(sword.transform.parent == null && sword.GetComponent<ForceFallingTrigger>());
         Assert.Equal(GameState.GameOver, manager.currentGameState);
+
+        sword.DamageSwordBy(1);
+        Engine.Run(1.02f);
+        sword.DamageSwordBy(1);
+        Assert.Equal((0f, 1f), (systems[0].fractionAlive, systems[1].swordHealth));
     }
 
     void StrikeScene(bool weaponTarget)
@@ -198,12 +204,17 @@ public class SwordTests
         int Pivots() => Object.FindObjectsOfType<Transform>().Count(t => t.name == "New Game Object");
         int pivots = Pivots();
         parts.hitTimesRemaining = 0;
-        Press(4);
-        Assert.True(hand.GetBool("AnimateHand") && unit.gameObject.activeSelf && unit.weaponScript == null);
+        weapon.fireRate = 0.1f;
+        Press(2);
+        Assert.True(hand.GetBool("AnimateHand") && unit.gameObject.activeSelf && second.isReadyForMeshCut);
+        var nearer = Scene.Make<MeshRenderer>("Nearer").Add<BoxCollider>();
+        nearer.transform.position = new Vector3(0, 10, 0);
+        Press(5);
+        Assert.True(unit.weaponScript == null && !second.isReadyForMeshCut);
         Assert.Equal((2, pivots + 2), (parts.hitableMeshes.Count, Pivots()));
         Assert.Empty(cutter.meshObjsToCutList);
         Engine.Run(0.2f);
-        Assert.Equal(new[] { target.gameObject, target.gameObject }, cutter.meshObjsToCutList);
+        Assert.Equal(new[] { target.gameObject, nearer.gameObject }, cutter.meshObjsToCutList);
         Assert.Same(weapon, unit.weaponScript);
         Assert.DoesNotContain(Scene.Log, message => message.Contains("Exception"));
     }
