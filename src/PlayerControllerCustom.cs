@@ -224,7 +224,9 @@ public class PlayerControllerCustom : TorsaraBehaviour
             0.0f);
         rig.velocity = Vector3.zero;
         rig.AddForce(_force);
-        var rigVelocity = rig.velocity;
+        // The force acts only at the next physics step, so the velocity it gives is worked out
+        // here.
+        var rigVelocity = _force / rig.mass * Time.fixedDeltaTime;
         // The velocity is rotated toward the left while keeping its speed, and z is dropped to
         // keep motion in the plane.
         var vector3Left = (Vector3.left + rigVelocity.normalized) * rigVelocity.magnitude;

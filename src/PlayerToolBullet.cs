@@ -20,6 +20,7 @@ public class PlayerToolBullet : TorsaraBehaviour, IPoolingObj
 
     private Vector3 initialPos;
     private bool isMovingAllowed; //Bool to set off the moving system
+    private GameObject tool;
 
     #region EvdarelProperties
     public PoolingSystemEvdarel poolingSystemEvdarel { get; set; }
@@ -43,9 +44,10 @@ public class PlayerToolBullet : TorsaraBehaviour, IPoolingObj
     public void AfterSpawnAssignParameters(int index, float _distanceRange, CollectionWeaponCustom _collectionWeaponCustom)
     {
         toolindex = index;
-        // Each spawn adds another child under toolVisual; nothing shown removes earlier ones on
-        // reuse.
-        GameObject tool = Instantiate(_collectionWeaponCustom.weaponObj, toolVisual.transform);
+        // Each spawn puts a copy of the weapon's tool under toolVisual, in place of the copy of the
+        // spawn before.
+        if (tool != null) Destroy(tool);
+        tool = Instantiate(_collectionWeaponCustom.weaponObj, toolVisual.transform);
 
         toolVisual.GetComponent<Collider>().enabled = true;
 

@@ -74,7 +74,6 @@ public class Ramp: TorsaraBehaviour
         if (previousRamp != null)
         {
             // Ramp Script Contribution;
-            nextRamp = previousRamp;
             // The previous ramp now points forward to this one.
             previousRamp.nextRamp = this;
         }

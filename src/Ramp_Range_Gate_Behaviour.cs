@@ -87,7 +87,8 @@ public class Ramp_Range_Gate_Behaviour : TorsaraBehaviour
             }
             
             remainingBlocks[0].transform.DOScaleY(0f, 0.2f);
-            remainingBlocks.RemoveAt(0);
+            // The last block stays in the list for the finishing animation below.
+            if (remainingBlocks.Count > 1) remainingBlocks.RemoveAt(0);
             currentBlockIndex++;
             Debug.Log("current Block Index"+currentBlockIndex);
             float percentage = (float)currentBlockIndex / (float)rampObject.addSpeed;

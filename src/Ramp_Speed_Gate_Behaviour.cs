@@ -85,7 +85,8 @@ public class Ramp_Speed_Gate_Behaviour : TorsaraBehaviour
             }
             // Removes the last block, so the front block is the final one left.
             remainingBlocks[remainingBlocks.Count -1].transform.DOScaleY(0f,0.2f);
-            remainingBlocks.RemoveAt(remainingBlocks.Count - 1);
+            // The last block stays in the list for the finishing animation below.
+            if (remainingBlocks.Count > 1) remainingBlocks.RemoveAt(remainingBlocks.Count - 1);
             currentBlockIndex++;
             Debug.Log("current Block Index"+currentBlockIndex);
             float percentage = (float)currentBlockIndex / (float)rampObject.subtractSpeed;

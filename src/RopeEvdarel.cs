@@ -50,7 +50,7 @@ public class RopeEvdarel : MonoBehaviour
   tailRopeUnit.transform.localScale *= (transform.lossyScale.x);
   
   var end1Rope = rootRopeUnit.GetComponent<RopeUnit>();
-  end1Rope.InitializeRopeUnit(radius*transform.lossyScale.x,length*transform.lossyScale.x);
+  end1Rope.InitializeRopeUnit(radius*transform.lossyScale.x,length*transform.lossyScale.x, null, true);
   
   var end2Rope = tailRopeUnit.GetComponent<RopeUnit>();
   end2Rope.InitializeRopeUnit(radius*transform.lossyScale.x,length*transform.lossyScale.x);
@@ -95,7 +95,10 @@ public class RopeEvdarel : MonoBehaviour
 
   }
 
-  // The tail is added last but never connected to the chain by this method.
+  // A second joint on the tail holds the last unit, so the chain hangs between its two locked ends.
+  var cjToChain = tailRopeUnit.AddComponent<ConfigurableJoint>();
+  cjToChain.connectedBody = ropeUnits[ropeUnits.Count - 1].rb;
+  cjToChain.xMotion = cjToChain.yMotion = cjToChain.zMotion = ConfigurableJointMotion.Locked;
   ropeUnits.Add(end2Rope);
   
   
@@ -122,7 +125,7 @@ public class RopeEvdarel : MonoBehaviour
   tailRopeUnit.transform.SetParent(transform);
   
   var end1Rope = rootRopeUnit.GetComponent<RopeUnit>();
-  end1Rope.InitializeRopeUnit(radius,length);
+  end1Rope.InitializeRopeUnit(radius,length, null, true);
   
   var end2Rope = tailRopeUnit.GetComponent<RopeUnit>();
   end2Rope.InitializeRopeUnit(radius,length);
@@ -151,7 +154,7 @@ public class RopeEvdarel : MonoBehaviour
    
    ropeUnitStep.transform.SetParent(transform);
    
-   ropeUnitStep.transform.position = new Vector3(0,0,i*0.78f);
+   ropeUnitStep.transform.localPosition = new Vector3(0,0,i*0.78f);
 
    
    ropeUnits.Add(ropeUnitStep.GetComponent<RopeUnit>());
@@ -163,6 +166,9 @@ public class RopeEvdarel : MonoBehaviour
   }
   
   
+  var cjToChain = tailRopeUnit.AddComponent<ConfigurableJoint>();
+  cjToChain.connectedBody = ropeUnits[ropeUnits.Count - 1].rb;
+  cjToChain.xMotion = cjToChain.yMotion = cjToChain.zMotion = ConfigurableJointMotion.Locked;
   ropeUnits.Add(end2Rope);
  }
 

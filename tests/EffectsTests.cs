@@ -48,8 +48,10 @@ public class EffectsTests
             Assert.Equal(Vector3.one * 0.4f, u.transform.GetChild(0).localScale);
             if (i > 0 && i < 4) Assert.Same(units[i - 1].rb, u.cj.connectedBody);
         }
-        Assert.Null(units[4].cj.connectedBody);
-        Assert.Equal(ConfigurableJointMotion.Locked, units[4].cj.zMotion);
+        Assert.Equal((null, ConfigurableJointMotion.Locked), (units[0].cj.connectedBody, units[0].cj.xMotion));
+        Assert.Equal((null, ConfigurableJointMotion.Locked), (units[4].cj.connectedBody, units[4].cj.zMotion));
+        var link = units[4].GetComponents<ConfigurableJoint>()[1];
+        Assert.Equal((units[3].rb, ConfigurableJointMotion.Locked), (link.connectedBody, link.yMotion));
     }
 
     [Fact]

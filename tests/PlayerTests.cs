@@ -80,7 +80,7 @@ public class PlayerTests
         bouncer.transform.position = player.transform.position + Vector3.right * 0.5f;
         bouncer.Add<BoxCollider>().isTrigger = true;
         Engine.Run(0.04f);
-        Assert.True(rig.velocity.x < 0 && rig.velocity.y > 1);
+        Assert.True(rig.velocity.x < -1 && rig.velocity.y > 1);
 
         player.ResetPos();
         Vector3 velocity = rig.velocity;

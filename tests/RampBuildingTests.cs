@@ -76,7 +76,7 @@ public class RampBuildingTests
         Assert.Equal(new Vector3(0, 0, Base.z + 4 + 7), second.transform.position);
         Assert.Equal(second.transform.position.z + Base.z, b.ramp_Data.negetiveObject[0].transform.position.z);
         Assert.Same(b, a.nextRamp);
-        Assert.Same(a, b.nextRamp);
+        Assert.Null(b.nextRamp);
         Assert.Equal(Color.blue, b.ramp_Data.ramp_Color);
         Assert.Equal(3, b.ramp_Data.strength);
         Assert.Equal(Rampobjects_Maker.RampColums_Maker.Columns, b.ramp_Data.rampColumsMaker);

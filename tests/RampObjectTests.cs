@@ -142,6 +142,27 @@ public class RampObjectTests
     }
 
     [Fact]
+    public void GatesWithABlockForEachCountCollapseTheLastOne()
+    {
+        Scene.New();
+        Settings();
+        var range = Gate<Ramp_Range_Gate_Behaviour>(2, 2);
+        var speed = Gate<Ramp_Speed_Gate_Behaviour>(2, 2);
+        Transform rangeLast = range.remainingBlocks[1], speedLast = speed.remainingBlocks[0];
+        Scene.Load(2);
+        for (int i = 0; i < 2; i++)
+        {
+            range.rampObject.Hit_Object(1);
+            speed.rampObject.Hit_Object(1);
+            Engine.Run(0.3f);
+        }
+        Assert.Equal(("0", "0"), (range.textMesh.text, speed.textMesh.text));
+        Engine.Run(0.3f);
+        Assert.False(rangeLast || speedLast);
+        Assert.DoesNotContain(Scene.Log, message => message.Contains("Exception"));
+    }
+
+    [Fact]
     public void TreasureBoxShowsIncomePaysOnDeathAndShakesOnHits()
     {
         Scene.New();

@@ -91,6 +91,9 @@ public class WeaponTests
         Assert.Equal((0f, 0f, false), (bullet.movementSpeed, bullet.rotSpeed, bullet.isRunning));
         Assert.Equal(680, enemy.enemyData.health);
         Assert.Same(bullet.gameObject, weapon.weaponPool.InstantiateFromPool());
+        bullet.AfterSpawnAssignParameters(0, 5, weapon);
+        Engine.Frame();
+        Assert.Equal(1, bullet.toolVisual.transform.childCount);
     }
 
     [Fact]
