@@ -127,15 +127,14 @@ public class TransformsUpdateAsDefined : MonoBehaviour
         yield return new WaitForSeconds(f);
         
 
-        // Throws if objToTransition or targetGo is null, so targetGo must already be set even when
-        // _targetGo is passed.
-        InitialTasks();
-
         if (_targetGo != null)
         {
             targetAsParentChild = !parentToTargetAtStart;
             targetGo = _targetGo;
         }
+
+        // Throws if objToTransition or targetGo is null.
+        InitialTasks();
 
 
 
@@ -152,6 +151,8 @@ public class TransformsUpdateAsDefined : MonoBehaviour
         transitionFromToRuntime = GetComponent<TransitionFromToRuntime>();
         fromPos = objToTransition.transform.position;
         fromRot = objToTransition.transform.rotation;
+        fromRotVec = objToTransition.transform.localEulerAngles;
+        previousFramePos = transform.position;
 
         fromScale = objToTransition.transform.localScale;
 
@@ -165,7 +166,7 @@ public class TransformsUpdateAsDefined : MonoBehaviour
     }
 
     /// <summary>
-    /// Stores the object's offset from the target before reparenting and restores it afterwards
+    /// Stores the object's offset from its parent before reparenting and restores it afterwards
     /// against the old parent's position. This keeps the object from visibly jumping when SetParent
     /// changes its parent.
     /// </summary>
@@ -182,7 +183,7 @@ public class TransformsUpdateAsDefined : MonoBehaviour
         {
             tmpParentObj = objToTransition.transform.parent.gameObject;
 
-            distance = objTrans.position - targetGo.transform.position;
+            distance = objTrans.position - tmpParentObj.transform.position;
 
         }
         
@@ -277,8 +278,9 @@ public class TransformsUpdateAsDefined : MonoBehaviour
                 }
 
                
-                // This starts a new DOTween tween on every frame of the transition, each lasting
+                // Each frame replaces the tween of the frame before with a new one lasting
                 // transitionSpeed seconds.
+                transform.DOKill();
                 transform.DOLocalRotate(tmp, transitionSpeed);
             }
         }
@@ -333,8 +335,8 @@ public class TransformsUpdateAsDefined : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns a rotation whose Euler angles are tmp. In the AsTargetObj mode it also writes this
-    /// transform's rotation directly as a side effect.
+    /// Returns a rotation whose Euler angles are tmp. It also writes this transform's rotation
+    /// directly as a side effect.
     /// </summary>
     public Quaternion ProcessRot(float f)
     {
@@ -411,18 +413,19 @@ public class TransformsUpdateAsDefined : MonoBehaviour
 
                     if (f != 1)
                     {
-                        // LookAt receives the frame's motion delta scaled by 100, which is used as
-                        // a world point, not as a direction.
+                        // LookAt receives a point ahead along the frame's motion delta, scaled by
+                        // 100.
                         objToTransition.transform.LookAt(
-                                (transform.position - previousFramePos ) * 100
+                                transform.position + (transform.position - previousFramePos ) * 100
                            );
                     }
                     else
                     {
                         objToTransition.transform.LookAt(
-                           (toPos - previousFramePos) * 100
+                           transform.position + (toPos - previousFramePos) * 100
                           );
                     }
+                    previousFramePos = transform.position;
 
 
                     // Adds a 90 degree turn around the Y axis on top of the look rotation.
@@ -466,6 +469,7 @@ public class TransformsUpdateAsDefined : MonoBehaviour
         else if (rotTransMode == TransformUpdateMode.AsValuesDefined)
         {
             tmp = Vector3.Lerp(fromRotVec, toRotAssigned, f);
+            transform.localEulerAngles = tmp;
         }
 
         quat.eulerAngles = tmp;

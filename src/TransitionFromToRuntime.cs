@@ -57,9 +57,7 @@ public class TransitionFromToRuntime : MonoBehaviour
         unityEventAtStart = unityEventStart;
         unityEventAtFinish = unityEventFinish;
 
-        // The update callback is added with +=, and no Start or Reset method ever clears it. Each
-        // start therefore adds another subscriber, and all of them keep firing.
-        actionDuringUpdateValue += updateVal;
+        actionDuringUpdateValue = updateVal;
         actionOnStart = null;
         actionOnFinish = null;
         transitionSpeed = speed;
@@ -76,7 +74,7 @@ public class TransitionFromToRuntime : MonoBehaviour
 
         actionOnStart = actionStart;
         actionOnFinish = actionFinish;
-        actionDuringUpdateValue += updateVal;
+        actionDuringUpdateValue = updateVal;
         transitionSpeed = speed;
     
     }
@@ -91,14 +89,14 @@ public class TransitionFromToRuntime : MonoBehaviour
 
         actionOnStart = actionStart;
         actionOnFinish = actionFinish;
-        actionDuringUpdateValue += updateVal;
+        actionDuringUpdateValue = updateVal;
         transitionSpeed = 1 / delay;
        
     }
 
 
     /// <summary>
-    /// The delay argument is ignored and transitionSpeed is left unchanged.
+    /// The transition takes delay seconds.
     /// </summary>
     public void StartTransition(Action actionStart ,Action<float> updateVal, Action actionFinish, float delay=0)
     {
@@ -106,8 +104,8 @@ public class TransitionFromToRuntime : MonoBehaviour
 
         actionOnStart = actionStart;
         actionOnFinish = actionFinish;
-        actionDuringUpdateValue += updateVal;
-        
+        actionDuringUpdateValue = updateVal;
+        transitionSpeed = 1 / delay;
     }
 
     public void RunTransition()

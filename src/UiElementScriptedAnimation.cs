@@ -39,7 +39,7 @@ public class UiElementScriptedAnimation : MonoBehaviour
         if (fromScl != -1)
             fromVal = fromScl;
         else
-            fromVal = uiElementsToAffect[0].transform.localScale.y;
+            fromVal = uiElementsToAffect[0].transform.localScale.x;
         
         toVal = toScl;
         

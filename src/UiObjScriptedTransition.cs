@@ -160,11 +160,12 @@ public class UiObjScriptedTransition : MonoBehaviour
     #region  
     IEnumerator TransitionStartDelayed(float delay ,float speed)
         {
+        // Runs at the start call, before its values are assigned: only the channels of this
+        // start are played.
+        scaleUpdateOrNot = transparencyUpdateOrNot = posUpdateOrNot = false;
         yield return new WaitForSeconds(delay);
 
-        // These += subscriptions add up across starts. StartTransitionWithActions then replaces the
-        // start and finish actions, but the update subscription stays, so TransitionRunFun can run
-        // more than once per frame.
+        // StartTransitionWithActions then replaces these subscriptions, so each runs once a frame.
         transitionFromToRuntime.actionDuringUpdateValue += TransitionRunFun;
         transitionFromToRuntime.actionOnStart += TransitionInitialFun;
         transitionFromToRuntime.actionOnFinish += TransitionCompletionFun;
@@ -181,8 +182,7 @@ public class UiObjScriptedTransition : MonoBehaviour
     }
 
     /// <summary>
-    /// Each enabled channel stays on, because no call ever resets the OrNot flags to false. Later
-    /// transitions therefore also replay channels from earlier ones.
+    /// Turns on the channel of that kind; each start has turned them all off first.
     /// </summary>
     void AssignValuesAccordingToEnum(UiObjTransitionsEnum uiObjTransitionsEnum0, Vector3 fromValV3, Vector3 toValV3)
     {
@@ -239,28 +239,26 @@ public class UiObjScriptedTransition : MonoBehaviour
 
                 
             case UiObjTransitionsEnum.MoveInFromUp:
-                // The z of the offset is initialPos.z, so the z coordinate is doubled rather than
-                // kept.
-                fromPos = initialPos +new Vector3 (0, upDownOffset, initialPos.z );
+                fromPos = initialPos +new Vector3 (0, upDownOffset, 0);
                 toPos = initialPos;
 
                 posUpdateOrNot = true;
                 break;
 
             case UiObjTransitionsEnum.MoveInFromDown:
-                fromPos = initialPos + new Vector3(0, -upDownOffset, initialPos.z );
+                fromPos = initialPos + new Vector3(0, -upDownOffset, 0);
                 toPos = initialPos;
                 posUpdateOrNot = true;
                 break;
 
             case UiObjTransitionsEnum.MoveInFromLeft:
-                fromPos = initialPos + new Vector3(-leftRightOffset, 0, initialPos.z );
+                fromPos = initialPos + new Vector3(-leftRightOffset, 0, 0);
                 toPos = initialPos;
                 posUpdateOrNot = true;
                 break;
 
             case UiObjTransitionsEnum.MoveInFromRight:
-                fromPos = initialPos + new Vector3(leftRightOffset, 0, initialPos.z );
+                fromPos = initialPos + new Vector3(leftRightOffset, 0, 0);
                 toPos = initialPos;
                 posUpdateOrNot = true;
                 break;
@@ -268,25 +266,25 @@ public class UiObjScriptedTransition : MonoBehaviour
 
             case UiObjTransitionsEnum.MoveOutToUp:
                 fromPos = initialPos;
-                toPos = initialPos + new Vector3(0, upDownOffset, initialPos.z);
+                toPos = initialPos + new Vector3(0, upDownOffset, 0);
                 posUpdateOrNot = true;
                 break;
 
             case UiObjTransitionsEnum.MoveOutToDown:
                 fromPos = initialPos;
-                toPos = initialPos + new Vector3(0, -upDownOffset, initialPos.z);
+                toPos = initialPos + new Vector3(0, -upDownOffset, 0);
                 posUpdateOrNot = true;
                 break;
 
             case UiObjTransitionsEnum.MoveOutToLeft:
                 fromPos = initialPos;
-                toPos = initialPos + new Vector3(-leftRightOffset, 0, initialPos.z);
+                toPos = initialPos + new Vector3(-leftRightOffset, 0, 0);
                 posUpdateOrNot = true;
                 break;
 
             case UiObjTransitionsEnum.MoveOutToRight:
                 fromPos = initialPos;
-                toPos = initialPos + new Vector3(leftRightOffset, 0, initialPos.z);
+                toPos = initialPos + new Vector3(leftRightOffset, 0, 0);
                 posUpdateOrNot = true;
                 break;
 

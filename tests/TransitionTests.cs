@@ -1,3 +1,4 @@
+using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
@@ -32,6 +33,15 @@ public class TransitionTests
         Assert.True(values[0] > 0);
         for (int i = 1; i < values.Count; i++) Assert.True(values[i] > values[i - 1]);
         Assert.Equal(1f, values[values.Count - 1]);
+
+        int count = values.Count;
+        transition.StartTransitionWithActions(null, _ => { }, null, 2);
+        var fresh = Scene.Make<TransitionFromToRuntime>();
+        fresh.StartTransition(null, null, () => finishes++, 0.3f);
+        Engine.Run(0.2f);
+        Assert.Equal((count, 1), (values.Count, finishes));
+        Engine.Run(0.2f);
+        Assert.Equal(2, finishes);
     }
 
     [Fact]
@@ -73,9 +83,46 @@ public class TransitionTests
         mover.toRotAssigned = new Vector3(0, 45, 0);
         mover.addedScaleCurve = AnimationCurve.Constant(0, 1, 1);
         mover.TransitionStart(0, holderTarget, false);
+        Engine.Run(0.3f);
+        Assert.Equal(1, mover.transform.DOKill());
         Engine.Run(3);
         Assert.Same(holderTarget.transform, mover.transform.parent);
         Assert.Equal(45f, mover.transform.localEulerAngles.y, 2);
+    }
+
+    [Fact]
+    public void TransformTurnsFromItsOwnRotationInPlaceAndAlignsToItsPath()
+    {
+        Scene.New();
+        var holder = new GameObject("Holder");
+        holder.transform.position = new Vector3(5, 0, 0);
+        var turner = Scene.Make<TransformsUpdateAsDefined>("Turner", holder.transform);
+        turner.transform.localPosition = new Vector3(1, 0, 0);
+        turner.transform.localEulerAngles = new Vector3(0, 30, 0);
+        turner.objToTransition = turner.gameObject;
+        turner.rotTransMode = TransformsUpdateAsDefined.TransformUpdateMode.AsValuesDefined;
+        turner.toRotAssigned = new Vector3(0, 90, 0);
+        var walker = Scene.Make<TransformsUpdateAsDefined>("Walker");
+        walker.transform.position = new Vector3(0, 50, 0);
+        walker.objToTransition = new GameObject("Arrow") { transform = { position = walker.transform.position } };
+        walker.posTransMode = walker.rotTransMode = TransformsUpdateAsDefined.TransformUpdateMode.AsTargetObj;
+        walker.rotUpdateMode = TransformsUpdateAsDefined.RotatinUpdateMode.AlignToPath;
+        turner.transitionCurve = walker.transitionCurve = AnimationCurve.Constant(0, 1, 1);
+        var goal = new GameObject("Goal") { transform = { position = new Vector3(1, 50, 0) } };
+        Scene.Load();
+
+        turner.TransitionStart(0, goal, true);
+        walker.TransitionStart(0, goal, true);
+        Engine.Run(0.1f);
+        Assert.Equal(new Vector3(6, 0, 0), turner.transform.position);
+        Assert.InRange(turner.transform.localEulerAngles.y, 30.5f, 40);
+        Assert.True(walker.objToTransition.transform.forward.x > 0.99f);
+        goal.transform.position = new Vector3(0.2f, 50, 0);
+        Engine.Frame();
+        Assert.True(walker.objToTransition.transform.forward.x < -0.99f);
+        Engine.Run(1);
+        Assert.Equal(90, turner.transform.localEulerAngles.y, 2);
+        Assert.True(walker.objToTransition.transform.forward.x > 0.99f);
     }
 
     [Fact]
@@ -104,6 +151,11 @@ public class TransitionTests
         Assert.Equal(new Vector3(2, 2, 2), panel.transform.localScale);
         Assert.Equal(new Vector3(100, 50, 0), panel.transform.position);
         Assert.Equal(0f, faded.alpha);
+        Assert.Equal(new Vector3(3, 3, 3), faded.transform.localScale);
+
+        custom.UiObjScaleTransitionAutoStart(Ui.FadeIn, 0, 2);
+        Engine.Run(0.2f);
+        Assert.InRange(faded.alpha, 0.01f, 0.5f);
         Assert.Equal(new Vector3(3, 3, 3), faded.transform.localScale);
     }
 
@@ -138,6 +190,10 @@ public class TransitionTests
         Engine.Run(0.3f);
         Assert.Equal(0.5f, bar.transform.localScale.x, 3);
         Assert.True(animation.gameObject.activeSelf);
+
+        animation.AnimationTransitionStart(-1, 2, 0.2f);
+        Engine.Frame();
+        Assert.InRange(bar.transform.localScale.x, 0.5f, 0.8f);
     }
 
     [Fact]
