@@ -29,7 +29,7 @@ public class EffectsTests
         (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
     [Fact]
-    public void RopeIsBuiltEvenlyJointedAndLockedAtTheTail()
+    public void RopeIsBuiltEvenlyJointedAndLockedAtBothEnds()
     {
         Scene.New();
         RopeEvdarel rope = Rope(5);
