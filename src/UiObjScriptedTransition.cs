@@ -165,7 +165,7 @@ public class UiObjScriptedTransition : MonoBehaviour
         scaleUpdateOrNot = transparencyUpdateOrNot = posUpdateOrNot = false;
         yield return new WaitForSeconds(delay);
 
-        // StartTransitionWithActions then replaces these subscriptions, so each runs once a frame.
+        // StartTransitionWithActions then replaces these subscriptions with one of each.
         transitionFromToRuntime.actionDuringUpdateValue += TransitionRunFun;
         transitionFromToRuntime.actionOnStart += TransitionInitialFun;
         transitionFromToRuntime.actionOnFinish += TransitionCompletionFun;
