@@ -335,8 +335,8 @@ public class TransformsUpdateAsDefined : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns a rotation whose Euler angles are tmp. It also writes this transform's rotation
-    /// directly as a side effect.
+    /// Returns a rotation whose Euler angles are tmp. In the AsTargetObj and AsValuesDefined modes
+    /// it also writes this transform's rotation directly as a side effect.
     /// </summary>
     public Quaternion ProcessRot(float f)
     {
