@@ -41,22 +41,21 @@ public static class EvdarelExtensions
         }
         // Depth-first pre-order: the object itself, then each child's subtree.
         goList.Add(obj);
-        foreach (object obj2 in obj.transform)
+        foreach (Transform transform in obj.transform)
         {
-            Transform transform = (Transform) obj2;
             EvdarelExtensions.GetGoRecursively(transform.gameObject, goList);
         }
     }
 
     public static Vector3 AveragePosOfAVector3List(List<Vector3> vecs)
     {
-        Vector3 vector = Vector3.zero;
-        foreach (Vector3 b in vecs)
+        Vector3 sum = Vector3.zero;
+        foreach (Vector3 vec in vecs)
         {
-            vector += b;
+            sum += vec;
         }
         // An empty list divides by zero and gives NaN components.
-        return vector / (float)vecs.Count;
+        return sum / vecs.Count;
     }
 
     public static bool LayerCheckInsideLayerMaskOrNot(GameObject go, LayerMask l)
@@ -68,9 +67,9 @@ public static class EvdarelExtensions
     public static Vector3 GetARandomVector3NegToPos()
     {
         // Integer Range excludes the max, so x and z fall in -3..3 and y in -2..1.
-        int num = Random.Range(-3, 4);
-        int num2 = Random.Range(-2, 2);
-        int num3 = Random.Range(-3, 4);
-        return new Vector3((float)num, (float)num2, (float)num3);
+        int x = Random.Range(-3, 4);
+        int y = Random.Range(-2, 2);
+        int z = Random.Range(-3, 4);
+        return new Vector3(x, y, z);
     }
 }

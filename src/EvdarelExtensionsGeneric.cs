@@ -8,8 +8,7 @@ public static class EvdarelExtensionsGeneric<T> where T : MonoBehaviour
         // Capacity covers only direct children, but the search covers the whole subtree, including
         // obj.
         List<T> list = new List<T>(obj.transform.childCount);
-        List<GameObject> childListIncludingThis = obj.GetChildListIncludingThis();
-        foreach (GameObject gameObject in childListIncludingThis)
+        foreach (GameObject gameObject in obj.GetChildListIncludingThis())
         {
             T component = gameObject.GetComponent<T>();
             // Unity's object truth test skips objects without the component.
