@@ -67,10 +67,10 @@ public class Ramp_Range_Gate_Behaviour : TorsaraBehaviour
         IEnumerator BreakingBlock()
         {
             // Throws if remainingBlocks is empty.
-            var position1 = remainingBlocks[0].position;
+            var vfxPosition = remainingBlocks[0].position;
             // Uses the gate's own z so the effect spawns in the gate plane.
-            position1 = new Vector3(position1.x, position1.y, position.z);
-            var vfx = Instantiate(TorsaraApplicationSettings.Instance.data.brickBreakingVfx, position1,
+            vfxPosition = new Vector3(vfxPosition.x, vfxPosition.y, position.z);
+            var vfx = Instantiate(TorsaraApplicationSettings.Instance.data.brickBreakingVfx, vfxPosition,
                 Quaternion.identity);
             vfx.transform.parent = backpack.transform;
             vfx.transform.localScale = Vector3.one * 0.5f;
@@ -91,11 +91,11 @@ public class Ramp_Range_Gate_Behaviour : TorsaraBehaviour
             if (remainingBlocks.Count > 1) remainingBlocks.RemoveAt(0);
             currentBlockIndex++;
             Debug.Log("current Block Index"+currentBlockIndex);
-            float percentage = (float)currentBlockIndex / (float)rampObject.addSpeed;
+            float percentage = (float)currentBlockIndex / rampObject.addSpeed;
             Debug.Log(totalCount+" "+percentage);
             textMesh.text = (rampObject.addSpeed - currentBlockIndex).ToString();
             fillImage.DOFillAmount(percentage, 0.2f);
-            var vfx1 = Instantiate(TorsaraApplicationSettings.Instance.data.brickBreakingVfx,position1,
+            var vfx1 = Instantiate(TorsaraApplicationSettings.Instance.data.brickBreakingVfx,vfxPosition,
                 Quaternion.identity);
             vfx1.transform.parent = backpack.transform;
             vfx1.transform.localScale = Vector3.one * 0.5f;
@@ -109,9 +109,8 @@ public class Ramp_Range_Gate_Behaviour : TorsaraBehaviour
                 remainingBlocks[0].transform.DOKill();
                 remainingBlocks[0].transform.DOScale(Vector3.one * 1.5f, 0.3f).onComplete = () =>
                 {
-                    remainingBlocks.ForEach(_ =>
+                    remainingBlocks.ForEach(block =>
                     {
-                        var block = _;
                         block.transform.DOScaleY(0f, 0.2f).onComplete = () => { block.gameObject.SetActive(false); };
                     });
                 };
@@ -158,9 +157,8 @@ public class Ramp_Range_Gate_Behaviour : TorsaraBehaviour
             remainingBlocks[0]?.transform.DOKill();
             remainingBlocks[0].transform.DOScale(Vector3.one * 1.5f, 0.3f).onComplete = () =>
             {
-                remainingBlocks.ForEach(e =>
+                remainingBlocks.ForEach(block =>
                 {
-                    var block = e;
                     block.transform.DOScaleY(0f, 0.2f).onComplete = () => { block.gameObject.SetActive(false); };
                 });
             };

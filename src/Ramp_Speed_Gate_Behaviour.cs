@@ -66,9 +66,9 @@ public class Ramp_Speed_Gate_Behaviour : TorsaraBehaviour
         {
             Debug.Log("called");
             // Throws if no blocks remain.
-            var position1 = remainingBlocks[0].position;
-            position1 = new Vector3(position1.x, position1.y, position.z);
-            var vfx = Instantiate(TorsaraApplicationSettings.Instance.data.brickBreakingVfx, position1,
+            var vfxPosition = remainingBlocks[0].position;
+            vfxPosition = new Vector3(vfxPosition.x, vfxPosition.y, position.z);
+            var vfx = Instantiate(TorsaraApplicationSettings.Instance.data.brickBreakingVfx, vfxPosition,
                 Quaternion.identity);
             vfx.transform.parent = backpack.transform;
             vfx.transform.localScale = Vector3.one * 0.5f;
@@ -89,10 +89,10 @@ public class Ramp_Speed_Gate_Behaviour : TorsaraBehaviour
             if (remainingBlocks.Count > 1) remainingBlocks.RemoveAt(remainingBlocks.Count - 1);
             currentBlockIndex++;
             Debug.Log("current Block Index"+currentBlockIndex);
-            float percentage = (float)currentBlockIndex / (float)rampObject.subtractSpeed;
+            float percentage = (float)currentBlockIndex / rampObject.subtractSpeed;
             textMesh.text = (rampObject.subtractSpeed - currentBlockIndex).ToString();
             fillImage.DOFillAmount(percentage, 0.2f);
-            var vfx1 = Instantiate(TorsaraApplicationSettings.Instance.data.brickBreakingVfx,position1,
+            var vfx1 = Instantiate(TorsaraApplicationSettings.Instance.data.brickBreakingVfx,vfxPosition,
                 Quaternion.identity);
             
             vfx1.transform.parent = backpack.transform;
@@ -105,9 +105,8 @@ public class Ramp_Speed_Gate_Behaviour : TorsaraBehaviour
                 remainingBlocks[0].transform.DOKill();
                 remainingBlocks[0].transform.DOScale(Vector3.one * 1.5f, 0.3f).onComplete = () =>
                 {
-                    remainingBlocks.ForEach(_ =>
+                    remainingBlocks.ForEach(block =>
                     {
-                        var block = _;
                         block.transform.DOScaleY(0f, 0.2f).onComplete = () => { block.gameObject.SetActive(false); };
                     });
                 };
@@ -148,9 +147,8 @@ public class Ramp_Speed_Gate_Behaviour : TorsaraBehaviour
             remainingBlocks[0]?.transform.DOKill();
             remainingBlocks[0].transform.DOScale(Vector3.one * 1.5f, 0.3f).onComplete = () =>
             {
-                remainingBlocks.ForEach(_ =>
+                remainingBlocks.ForEach(block =>
                 {
-                    var block = _;
                     block.transform.DOScaleY(0f, 0.2f).onComplete = () => { block.gameObject.SetActive(false); };
                 });
             };
