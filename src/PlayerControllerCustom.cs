@@ -94,11 +94,10 @@ public class PlayerControllerCustom : TorsaraBehaviour
             // eased 2% per physics step toward (velocity + input) × multiplier × bounce. If either
             // multiplier is zero, the target velocity is zero.
             moveDir = moveDir * playerBase.Speed * movementEnabledOrNotSpeedmultiplier * Time.fixedDeltaTime;
-            var r = rig;
-            var vel = r.velocity;
+            var vel = rig.velocity;
             vel =  Vector3.Lerp(vel,
                 (vel + moveDir) * movementEnabledOrNotSpeedmultiplier * bounceBackMultiplier, 0.02f);
-            r.velocity = vel;
+            rig.velocity = vel;
         }
 
         
@@ -212,12 +211,12 @@ public class PlayerControllerCustom : TorsaraBehaviour
         // Bounce-back is disabled during execution.
         if (playerMovementModeCurrent == PlayerMovementMode.Execution) return;
 
-        var go = other.GetComponent<BouncingObject>();
-        if (go == null) return;
+        var bouncingObject = other.GetComponent<BouncingObject>();
+        if (bouncingObject == null) return;
         
         var position = transform.position;
         bounceBackMultiplier = 1.0f;
-        var dirX = position.x - go.transform.position.x;
+        var dirX = position.x - bouncingObject.transform.position.x;
         // The sideways push is the x gap × SpeedMultiplier × 1.5, and the upward push uses Speed.
         // For example, a gap of 2 with a multiplier of 3 gives an x force of 9.
         var _force = new Vector3(dirX * playerBase.SpeedMultiplier * 1.5f, playerBase.Speed,

@@ -104,11 +104,11 @@ public class PlayerToolBullet : TorsaraBehaviour, IPoolingObj
         if (other.gameObject.CompareTag("Enemy"))
         {
             // Assumes every collider tagged Enemy carries TestBreatheFire.
-            var param1 = other.gameObject.GetComponent<TestBreatheFire>();
+            var enemy = other.gameObject.GetComponent<TestBreatheFire>();
             // Damage is toolCollectedData + 100 + (playerDamageLvl - 1) * 100; with
             // toolCollectedData 20 and level 3 that is 320.
-            param1.enemyData.health -= collectionWeaponCustom.toolCollectedData + 100.0f + (GameDataManagerEvdarel.Ins.gameData.playerDamageLvl - 1) * 100;
-            Debug.Log($"Health: {param1.enemyData.health}, DamageLevel: {collectionWeaponCustom.toolCollectedData + 100.0f + (GameDataManagerEvdarel.Ins.gameData.playerDamageLvl - 1) * 100}");
+            enemy.enemyData.health -= collectionWeaponCustom.toolCollectedData + 100.0f + (GameDataManagerEvdarel.Ins.gameData.playerDamageLvl - 1) * 100;
+            Debug.Log($"Health: {enemy.enemyData.health}, DamageLevel: {collectionWeaponCustom.toolCollectedData + 100.0f + (GameDataManagerEvdarel.Ins.gameData.playerDamageLvl - 1) * 100}");
         }
     }
     #endregion TheUnityMonobehavioursStart
