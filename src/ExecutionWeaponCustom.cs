@@ -62,16 +62,16 @@ public class ExecutionWeaponCustom : TorsaraBehaviour {
                     swordBrokenPartsManage.raycastMeshOnHitJustForExtraEffect(raycastHit);
                 }
                 else {
-                    SwordMeshUnitsAlignAndManage swordMeshUnitsAlignAndManage1 = null;
+                    SwordMeshUnitsAlignAndManage swordUnit = null;
                     // The search runs from the last unit backwards. A frame with no unit ready for
                     // a cut makes no strike.
                     for (var i = swordMeshUnitsAlignAndManage.Length - 1; i >= 0; i--) {
                         if (swordMeshUnitsAlignAndManage[i].isReadyForMeshCut) {
-                            swordMeshUnitsAlignAndManage1 = swordMeshUnitsAlignAndManage[i];
+                            swordUnit = swordMeshUnitsAlignAndManage[i];
                             break;
                         }
                     }
-                    if (swordMeshUnitsAlignAndManage1 == null) return;
+                    if (swordUnit == null) return;
 
                     handAnimController.AnimateHand();
 
@@ -92,12 +92,12 @@ public class ExecutionWeaponCustom : TorsaraBehaviour {
                         var worldRaycastHitUpAxis = g.transform.up;
 
 
-                        swordMeshUnitsAlignAndManage1.gameObject.SetActive(true);
-                        swordMeshUnitsAlignAndManage1.weaponDirection = weaponDirection;
-                        swordMeshUnitsAlignAndManage1.raycastHit = raycastHit;
-                        swordMeshUnitsAlignAndManage1.swordAnimation();
-                        swordMeshUnitsAlignAndManage1.powerScailing = power;
-                        var tfer = swordMeshUnitsAlignAndManage1.transform;
+                        swordUnit.gameObject.SetActive(true);
+                        swordUnit.weaponDirection = weaponDirection;
+                        swordUnit.raycastHit = raycastHit;
+                        swordUnit.swordAnimation();
+                        swordUnit.powerScailing = power;
+                        var tfer = swordUnit.transform;
                         // The unit starts 10 units back from the hit point, out along the pivot's
                         // up axis.
                         tfer.position = raycastHit.point + worldRaycastHitUpAxis * shrinkSwordDistance;
@@ -122,20 +122,20 @@ public class ExecutionWeaponCustom : TorsaraBehaviour {
                             tfer.up = worldRaycastHitUpAxis;
                             tfer.DOMove(hitPoint, time);
 
-                            swordMeshUnitsAlignAndManage1.UnhitableMesh =
+                            swordUnit.UnhitableMesh =
                                 hitObjectWeapon.swordMeshUnitsAlignAndManage.UnhitableMesh;
-                            swordMeshUnitsAlignAndManage1.hitableMesh = hitObjectWeapon.swordMeshUnitsAlignAndManage.hitableMesh;
-                            swordMeshUnitsAlignAndManage1.AssignStatsOfSword(hitObjectWeapon);
-                            hitObjectWeapon.OnHitWeapon(swordMeshUnitsAlignAndManage1);
+                            swordUnit.hitableMesh = hitObjectWeapon.swordMeshUnitsAlignAndManage.hitableMesh;
+                            swordUnit.AssignStatsOfSword(hitObjectWeapon);
+                            hitObjectWeapon.OnHitWeapon(swordUnit);
 
                             // The stored hit point is shifted 50 units along the pivot axis before
                             // being given to the cutter.
                             raycastHit.point = raycastHit.point + worldRaycastHitUpAxis * 50.0f;
-                            meshCutterEvdarel.CreatingTexturesForObject(swordMeshUnitsAlignAndManage1,
+                            meshCutterEvdarel.CreatingTexturesForObject(swordUnit,
                                 raycastHit, null);
 
                             Debug.Log("Swords Mesh Cutting Created");
-                            swordMeshUnitsAlignAndManage1.weaponScript = this;
+                            swordUnit.weaponScript = this;
                             var swordGotHitAudio = Ammos.ammoData.bulletHitSound;
 
                             if (swordGotHitAudio != null) {
@@ -150,9 +150,9 @@ public class ExecutionWeaponCustom : TorsaraBehaviour {
                             tfer.DOMove(raycastHit.point + worldRaycastHitUpAxis * shrinkSwordDistance,
                                 Vector3.Distance(raycastHit.point, tfer.position) /
                                 (swordWithSpeed + crumbleSpeed)).OnComplete(() => {
-                                    meshCutterEvdarel.CreatingTexturesForObject(swordMeshUnitsAlignAndManage1,
+                                    meshCutterEvdarel.CreatingTexturesForObject(swordUnit,
                                         cutHit, null);
-                                    swordMeshUnitsAlignAndManage1.weaponScript = this;
+                                    swordUnit.weaponScript = this;
                                 }
                             );
                         }
@@ -167,7 +167,7 @@ public class ExecutionWeaponCustom : TorsaraBehaviour {
                                     .SetSpeedBased().SetEase(Ease.Linear);
                                 tfer.DOLocalRotate(new Vector3(0.0f, 0.0f, 0.0f), swordWithSpeed)
                                     .SetSpeedBased().SetEase(Ease.Linear);
-                                g.transform.DORotate(new Vector3(0.0f, 0.0f, swordMeshUnitsAlignAndManage1.randomNum),
+                                g.transform.DORotate(new Vector3(0.0f, 0.0f, swordUnit.randomNum),
                                         swordWithSpeed).SetSpeedBased().SetEase(Ease.Linear).OnComplete(() => {
                                             // When the final swing ends, the unit leaves the
                                             // pivot, the pivot is destroyed and every sword unit
@@ -231,10 +231,8 @@ public class ExecutionWeaponCustom : TorsaraBehaviour {
     }
 
     public void SwordMeshBuildingGetReady() {
-        var builderThings = this;
-
-        foreach (var meshCutterTransform in builderThings.swordMeshUnitsAlignAndManage) {
-            var meshCutter = meshCutterTransform.gameObject;
+        foreach (var swordUnit in swordMeshUnitsAlignAndManage) {
+            var meshCutter = swordUnit.gameObject;
             meshCutter.SetActive(false);
             // Only an object named exactly "Fire_Sword" gets an extra clone of each unit, with
             // emission turned on for its mesh materials. The originals are hidden either way.
