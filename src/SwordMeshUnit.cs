@@ -131,8 +131,7 @@ public class SwordMeshUnit : MonoBehaviour
     public void BreakAway()
     {
         isDead = true;
-        BoxColliderRelatedFun colliderRelatedFunFomThis = gameObject.GetComponent<BoxColliderRelatedFun>();
-        colliderRelatedFunFomThis.DisableCollider();
+        gameObject.GetComponent<BoxColliderRelatedFun>().DisableCollider();
         gameObject.AddComponent<Rigidbody>();
     }
 
@@ -140,7 +139,7 @@ public class SwordMeshUnit : MonoBehaviour
     {
         float targetVal = Customfun.Map(BuildingManage.instance.brokenStoneVisualManage.brokenRockMatProgress, -1.9f, 0.5f, 0, 1);
         matCurrent = meshRenderer.material;
-        Tween tweenFill = DOTween.To(() => 0f, x => MatFill(x), targetVal, 1).SetEase(Ease.Linear);
+        DOTween.To(() => 0f, x => MatFill(x), targetVal, 1).SetEase(Ease.Linear);
     }
     void MatFill(float f)
     {

@@ -123,13 +123,12 @@ public class SwordMeshUnitsAlignAndManage : TorsaraBehaviour
             swordMeshUnitCurrent.loop0Obj = swordMeshUnitCurrent.transform.GetChild(0).gameObject;
             swordMeshUnitCurrent.loop1Obj = swordMeshUnitCurrent.transform.GetChild(1).gameObject;
             
-            PointAndTransformManage pointAndTransformManagePrevious;
-            pointAndTransformManagePrevious = GameObject.Find("PointAndTransformManage_Instance").GetComponent<PointAndTransformManage>();
+            PointAndTransformManage pointAndTransformManage = GameObject.Find("PointAndTransformManage_Instance").GetComponent<PointAndTransformManage>();
             
             swordMeshUnitCurrent.loop0Points = new List<GameObject>();
             swordMeshUnitCurrent.loop0Obj.transform.localPosition = new Vector3 (0, width, 0);
             swordMeshUnitCurrent.loop0Obj.transform.localScale = new Vector3 (width * 2, width * 2, 1);
-            foreach(GameObject g in pointAndTransformManagePrevious.loop0QuadPositions)
+            foreach(GameObject g in pointAndTransformManage.loop0QuadPositions)
             {
                 swordMeshUnitCurrent.loop0Points.Add(g);
             }
@@ -137,7 +136,7 @@ public class SwordMeshUnitsAlignAndManage : TorsaraBehaviour
             swordMeshUnitCurrent.loop1Points = new List<GameObject>();
             swordMeshUnitCurrent.loop1Obj.transform.localPosition = new Vector3 (0, -width, 0);
             swordMeshUnitCurrent.loop1Obj.transform.localScale = new Vector3 (width * 2, width * 2, 1);
-            foreach(GameObject g in pointAndTransformManagePrevious.loop1QuadPositions)
+            foreach(GameObject g in pointAndTransformManage.loop1QuadPositions)
             {
                 swordMeshUnitCurrent.loop1Points.Add(g);
             }
@@ -233,8 +232,7 @@ public class SwordMeshUnitsAlignAndManage : TorsaraBehaviour
         swordMeshUnits.Add(swordMeshUnitCurrent);
         swordMeshUnitCurrent.loop0Obj = swordMeshUnitCurrent.transform.GetChild(0).gameObject;
         swordMeshUnitCurrent.loop1Obj = swordMeshUnitCurrent.transform.GetChild(1).gameObject;
-        PointAndTransformManage pointAndTransformManagePrevious;
-        pointAndTransformManagePrevious = GameObject.Find("PointAndTransformManage_Instance").GetComponent<PointAndTransformManage>();
+        PointAndTransformManage pointAndTransformManage = GameObject.Find("PointAndTransformManage_Instance").GetComponent<PointAndTransformManage>();
         swordMeshUnitCurrent.loop0Points = new List<GameObject>();
         
         swordMeshUnitCurrent.loop0Obj.transform.localPosition = new Vector3 (0, width, 0);
@@ -245,11 +243,11 @@ public class SwordMeshUnitsAlignAndManage : TorsaraBehaviour
         swordMeshUnitCurrent.loop1Obj.transform.localPosition = new Vector3 (0, -width, 0);
         swordMeshUnitCurrent.loop1Obj.transform.localScale = new Vector3 (width * 2, width * 2, 1);
         
-        foreach(GameObject g in pointAndTransformManagePrevious.loop0QuadPositions)
+        foreach(GameObject g in pointAndTransformManage.loop0QuadPositions)
         {
             swordMeshUnitCurrent.loop0Points.Add(g);
         }
-        foreach(GameObject g in pointAndTransformManagePrevious.loop1QuadPositions)
+        foreach(GameObject g in pointAndTransformManage.loop1QuadPositions)
         {
             swordMeshUnitCurrent.loop1Points.Add(g);
         }
