@@ -82,7 +82,7 @@ public class RopeEvdarel : MonoBehaviour
    ropeUnitStep.transform.SetParent(transform);
    
    // For steps=5, i=1..3 lands at 0.25, 0.5 and 0.75 of the way.
-   ropeUnitStep.transform.position = Vector3.Lerp(from, to, (float)i / (float)(steps-1));
+   ropeUnitStep.transform.position = Vector3.Lerp(from, to, (float)i / (steps-1));
    ropeUnitStep.transform.localScale *= transform.lossyScale.x;
    
    // Must precede the next call, which reads the previous unit at Count-2.

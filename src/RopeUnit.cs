@@ -1,4 +1,3 @@
-using System.Runtime.InteropServices;
 using UnityEngine;
 
 /// <summary>
@@ -25,7 +24,7 @@ public class RopeUnit : MonoBehaviour
     /// <summary>
     /// Defaults give radius 1 and length 1; isRoot locks the joint instead of connecting it.
     /// </summary>
-    public void InitializeRopeUnit([Optional, DefaultParameterValue(1f)] float radius, [Optional,DefaultParameterValue(1f)] float length, [Optional]Rigidbody rbPreviousUnit,bool isRoot=false)
+    public void InitializeRopeUnit(float radius = 1f, float length = 1f, Rigidbody rbPreviousUnit = null, bool isRoot = false)
     {
         
         

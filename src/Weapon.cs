@@ -1,7 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using us = System.Runtime.InteropServices;
 
 /// <summary>
 /// Guarantees Awake finds a CollectibleObject on this object.
@@ -43,7 +42,7 @@ public class Weapon : TorsaraBehaviour
     void LateUpdate()
     {
     }
-    public void FireOn(LayerMask layerMask, [us.Optional] Animator anim, [us.Optional] Transform directionPoint)
+    public void FireOn(LayerMask layerMask, Animator anim = null, Transform directionPoint = null)
     {
         fireIsOn = true;
         this.directionPoint = directionPoint;
