@@ -229,7 +229,6 @@ public class TransformsUpdateAsDefined : MonoBehaviour
     void TransitionUpdate(float f)
     {
         Vector3 tmp;
-        float extraTransitVar;
 
         if (scaleTransMode == ScaleUpdateMode.AsTargetObj)
         {
@@ -258,7 +257,7 @@ public class TransformsUpdateAsDefined : MonoBehaviour
                     // the target rather than following a fixed path. For example, with curve value
                     // 1, a deltaTime of 0.016 and speed 1, the step is 0.16 of the remaining
                     // distance.
-                    positionLocalBtw = targetGo.transform.position - (Vector3)transform.position;
+                    positionLocalBtw = targetGo.transform.position - transform.position;
 
 
                     transform.position += transitionCurve.Evaluate(f) * positionLocalBtw
@@ -269,8 +268,6 @@ public class TransformsUpdateAsDefined : MonoBehaviour
             else
             {
                 tmp = ProcessRot(f).eulerAngles;
-                // The curve is sampled at f times speed here, but at plain f elsewhere.
-                extraTransitVar = transitionCurve.Evaluate(f * transitionSpeed);
 
                 if (addedScaleCurve != null)
                 {
@@ -290,8 +287,6 @@ public class TransformsUpdateAsDefined : MonoBehaviour
 
         if (rotTransMode != TransformUpdateMode.NoUpdate)
         {
-            Vector3 pos = Vector3.zero;
-      
             ProcessRot(f);
 
         }
@@ -302,10 +297,7 @@ public class TransformsUpdateAsDefined : MonoBehaviour
             if (scaleTransMode != ScaleUpdateMode.AsAnimCurve)
             {
                 // Linear interpolation: f=0 gives fromScale and f=0.5 gives the midpoint.
-                Vector3 vec3 = ((toScaleAssigned - fromScale) * f) + fromScale;
-
-                
-                transform.localScale = vec3;
+                transform.localScale = ((toScaleAssigned - fromScale) * f) + fromScale;
             }
             else
             {
@@ -342,19 +334,15 @@ public class TransformsUpdateAsDefined : MonoBehaviour
     {
         Vector3 tmp;
         Vector3 fromLocalRotAccumulate;
-        Vector3 toLocalPosV3;
         Vector3 toLocalRotationAccumulate;
-        Vector3 targetLocalRot;
         Vector3 xyz;
         Vector3 fromRot;
         Vector3 rotBtw;
         Quaternion quat=Quaternion.identity;
 
         fromLocalRotAccumulate = objToTransition.transform.localRotation.eulerAngles;
-        toLocalPosV3 = targetGo.transform.position;
         // Adds Euler angles component by component, so the sums can go past 360.
         toLocalRotationAccumulate = fromLocalRotAccumulate +targetGo.transform.rotation.eulerAngles;
-        targetLocalRot = toLocalPosV3;
         xyz = toLocalRotationAccumulate;
         fromRot = fromLocalRotAccumulate;
 

@@ -324,8 +324,7 @@ public class UiObjScriptedTransition : MonoBehaviour
     {
         if (scaleUpdateOrNot)
         {
-            Vector3 vec3 = ((toScaleV3 - fromScaleV3) * progression) + fromScaleV3;
-            uiObjToAffect.transform.localScale = vec3;
+            uiObjToAffect.transform.localScale = ((toScaleV3 - fromScaleV3) * progression) + fromScaleV3;
         }
 
         if(transparencyUpdateOrNot)
@@ -345,8 +344,7 @@ public class UiObjScriptedTransition : MonoBehaviour
         if ((posUpdateOrNot))
         {
           
-            Vector3 vec3 = ((toPos- fromPos) * progression) + fromPos;
-            uiObjToAffect.transform.position = vec3;
+            uiObjToAffect.transform.position = ((toPos- fromPos) * progression) + fromPos;
         }
 
 
