@@ -15,8 +15,7 @@ public class CFX_Demo_RandomDirectionTranslate : MonoBehaviour
 		// vector is not normalized, so distance scales the speed.
 		if (GameObject.Find("CFX Demo New Dir"))
 		{
-			Vector3 f = gameObject.transform.position - Camera.main.transform.position;
-			this.dir = f;
+			this.dir = gameObject.transform.position - Camera.main.transform.position;
 		}else
 			this.dir = (this.baseDir + new Vector3(Random.Range(-this.axis.x, this.axis.x), Random.Range(-this.axis.y, this.axis.y), Random.Range(-this.axis.z, this.axis.z))).normalized;
 	}

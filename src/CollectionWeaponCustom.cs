@@ -122,8 +122,7 @@ public class CollectionWeaponCustom : TorsaraBehaviour {
                 Destroy(weaponPool.gameObject);
             }
 
-            var temp = new GameObject();
-            weaponPool = temp.AddComponent<PoolingSystemEvdarel>();
+            weaponPool = new GameObject().AddComponent<PoolingSystemEvdarel>();
             weaponPool.gameObject.name = "CollectionAmmoPool";
             weaponPool.poolingObj = weaponDataForCollection.bulletPrefab;
             // Every new pool is created with 50 bullets.

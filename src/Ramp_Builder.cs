@@ -37,11 +37,11 @@ public class Ramp_Builder : TorsaraBehaviour
         previousRamp = null;
         startingRamp = null; 
         
-        foreach(RampSegment ramp in rampSegments)
+        foreach(RampSegment segment in rampSegments)
         {
             // lastPosition starts at zero. The first segment must take this branch, because
             // previousRamp is still null.
-            if (ramp.noSegment || ramp.isStartingRamp)
+            if (segment.noSegment || segment.isStartingRamp)
             {
                 newPosition = lastPosition;
             }
@@ -49,21 +49,21 @@ public class Ramp_Builder : TorsaraBehaviour
             {
                 
                 // The gap is measured from the previous ramp's end.
-                newPosition = StoryProcessor.Setup_Ramp_Space(ramp.ramp.initialEmptySpace, previousRamp.Get_End_Position());
+                newPosition = StoryProcessor.Setup_Ramp_Space(segment.ramp.initialEmptySpace, previousRamp.Get_End_Position());
             }
 
-            ramp.transform.position = newPosition;
+            segment.transform.position = newPosition;
 
             // Genarate_Ramp reads previousRamp before it is updated to this segment.
-            Genarate_Ramp(ramp);
+            Genarate_Ramp(segment);
 
             lastPosition = newPosition;
 
-            previousRamp = ramp.ramp;
+            previousRamp = segment.ramp;
 
-            if (ramp.isStartingRamp)
+            if (segment.isStartingRamp)
             {
-                startingRamp = ramp.ramp;
+                startingRamp = segment.ramp;
             }
         }
 
